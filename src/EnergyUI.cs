@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// The energy panel of the mission screen.
+/// </summary>
+public class EnergyUI : MonoBehaviour {
+
+	public UILabel energyLbl;
+
+	/// <summary>
+	/// Spends the energy a level start costs and shows what is left.
+	/// </summary>
+	public void UpdateEnergyLevel()
+	{
+		EnergyHandler.SetEnergy(-1);
+		energyLbl.text = EnergyHandler.GetEnergy().ToString();
+	}
+}

@@ -1,0 +1,35 @@
+// Stand-in for the game engine's Social API (a sign-in and leaderboard service): it hands every
+// call to the active platform, which the sign-in plug-in sets.
+using System;
+
+namespace UnityEngine.SocialPlatforms
+{
+    public interface ILocalUser
+    {
+        bool authenticated { get; }
+        void Authenticate(Action<bool> callback);
+    }
+
+    public interface ISocialPlatform
+    {
+        ILocalUser localUser { get; }
+        void ReportScore(long score, string board, Action<bool> callback);
+        void ReportProgress(string achievementID, double progress, Action<bool> callback);
+        void ShowAchievementsUI();
+    }
+}
+
+namespace UnityEngine
+{
+    using UnityEngine.SocialPlatforms;
+
+    public static class Social
+    {
+        public static ISocialPlatform Active;
+
+        public static ILocalUser localUser { get { return Active.localUser; } }
+        public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
+        public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
+        public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
+    }
+}

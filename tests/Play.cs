@@ -1,0 +1,62 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from a reset engine, the game's statics cleared and the example's scenes set up.
+public abstract class Play
+{
+    protected Play()
+    {
+        Host.Reset();
+        foreach (Type type in typeof(MissionController).Assembly.GetTypes())
+        {
+            Type statics = type.BaseType != null && type.BaseType.IsGenericType ? type.BaseType : type;
+            foreach (FieldInfo f in statics.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!f.IsInitOnly && !f.IsLiteral && !statics.ContainsGenericParameters) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+        }
+        Scenes.Setup();
+    }
+
+    protected static void Load(object scene)
+    {
+        if (scene is int index) Application.LoadLevel(index); else Application.LoadLevel((string)scene);
+        Host.Step();
+        Host.Step();
+    }
+
+    protected static void Click(string objectName, string handler)
+    {
+        GameObject.Find(objectName).SendMessage(handler);
+        Host.Step();
+    }
+
+    protected static T Find<T>(string objectName) where T : Component { return GameObject.Find(objectName).GetComponent<T>(); }
+
+    protected static MissionController Mission(int mission, int level)
+    {
+        MissionController m = MissionController.Instance;
+        m.selectedMission = mission;
+        m.selectedLevel = level;
+        return m;
+    }
+
+    // The level-clear panel, opened under UI Root as the level's own code would open it.
+    protected static LevelClearClicks LevelClear()
+    {
+        LevelClearClicks c = null;
+        Host.Build(() =>
+        {
+            GameObject panel = Scenes.Make("levelClearPanel", GameObject.Find("UI Root"));
+            c = panel.AddComponent<LevelClearClicks>();
+            c.missionReward = Scenes.Label("MissionReward", panel);
+            c.headShoots = Scenes.Label("HeadShoots", panel);
+            c.totalScore = Scenes.Label("TotalScore", panel);
+            c.message = Scenes.Label("Message", panel);
+        });
+        Host.Step();
+        return c;
+    }
+}
