@@ -224,7 +224,8 @@ public class GunSelectionUIController : MonoBehaviour {
         {
             // Later searches start from the gun the previous one found, so a gun satisfying an
             // earlier stat is preferred; e.g. zoom found gun 2, stability is checked from 2 on.
-            for (int i = gun_to_highligh; i <4; i++)
+            // When none was found yet, the search starts at the gun after the current one.
+            for (int i = gun_to_highligh == -1 ? gun : gun_to_highligh; i <4; i++)
             {
                 int stablitiy = Singleton<WeaponsController>.Instance.get_max_stability(i);
               
@@ -237,7 +238,7 @@ public class GunSelectionUIController : MonoBehaviour {
         }
         if (RecommendationUIController.is_clipsize_WarningAlert)
         {
-            for (int i = gun_to_highligh; i < 4; i++)
+            for (int i = gun_to_highligh == -1 ? gun : gun_to_highligh; i < 4; i++)
             {
                 int clipsize = Singleton<WeaponsController>.Instance.get_max_clip_size(i);
                

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -8,8 +9,11 @@ using Xunit;
 // Each test starts from a reset engine, the game's statics cleared and the example's scenes set up.
 public abstract class Play
 {
+    readonly StringWriter output = new StringWriter();
+
     protected Play()
     {
+        Console.SetOut(output);
         Host.Reset();
         foreach (Type type in typeof(MissionController).Assembly.GetTypes())
         {
@@ -19,6 +23,9 @@ public abstract class Play
         }
         Scenes.Setup();
     }
+
+    // What the game and the stand-ins printed: log lines, sounds, labels, URLs.
+    protected bool Said(string text) { return output.ToString().Contains(text); }
 
     protected static void Load(object scene)
     {
@@ -30,6 +37,14 @@ public abstract class Play
     protected static void Click(string objectName, string handler)
     {
         GameObject.Find(objectName).SendMessage(handler);
+        Host.Step();
+    }
+
+    protected static void Press(KeyCode key)
+    {
+        Input.keysHeld.Add(key);
+        Host.Step();
+        Input.keysHeld.Remove(key);
         Host.Step();
     }
 
