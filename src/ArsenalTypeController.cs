@@ -33,7 +33,6 @@ public class ArsenalTypeController : MonoBehaviour {
 		Destroy(shownGun);
 		shownGun = Instantiate(weapons.GunModelArray[weapons.GetGunIndex()]) as GameObject;
 		shownGun.transform.parent = transform;
-		Debug.Log("Gun shown " + gunName);
 		weapons.UpdateGunStatsUI();
 	}
 

@@ -30,6 +30,7 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             GameObject copy = Engine.CloneTree(source, null, map);
             copy.name = source.name + "(Clone)";
+            Debug.Log("[new] " + copy.name);
             Engine.Remap(map);
             Engine.Awaken(copy);
             return map[original];
@@ -95,6 +96,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (value == activeSelf) return;
+            if (!Engine.building) Debug.Log("[" + (value ? "shown" : "hidden") + "] " + name);
             var before = Engine.ActiveBehaviours(this);
             activeSelf = value;
             if (value) Engine.Awaken(this);
