@@ -17,8 +17,8 @@ public class GameOverClick : MonoBehaviour {
 
 		// A failure resets the consecutive-level count to zero.
 		PlayerPrefs.SetInt ("ConsectiveLevel", 0);
-		// Play stays frozen while this screen is up; restartLevel sets the time scale back to 1
-		// before reloading, because the value carries over into the next loaded scene.
+		// Play stays frozen while this screen is up; restartLevel and QuitToMenu set the time scale
+		// back to 1 before loading, because the value carries over into the next loaded scene.
 		Time.timeScale = 0f;
 		textOnFailed ();
 		if( GameObject.FindGameObjectWithTag("Analytics") != null )
@@ -60,6 +60,7 @@ public class GameOverClick : MonoBehaviour {
 		} 
 
 		GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("btnClick");
+		Time.timeScale = 1;
 		Application.LoadLevel(2);
 	}
 

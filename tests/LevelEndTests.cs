@@ -102,6 +102,7 @@ public class LevelEndTests : Play
         Assert.Equal("VIP down", over.gameOverTitle.text);
         Click("gameOverPanel(Clone)", "QuitToMenu");
         Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Theory]
