@@ -9,21 +9,22 @@ public class LevelEndTests : Play
         PlayerPrefs.SetInt("unlockedLevelsOfMission" + mission, unlocked);
         Load(scene);
         BasicScoreHandler.Instance.headShoot = 3;
-        return LevelClear();
+        return Panel<LevelClearClicks>("levelClearPanel", (c, panel) =>
+        {
+            c.missionReward = Scenes.Label("MissionReward", panel);
+            c.headShoots = Scenes.Label("HeadShoots", panel);
+            c.totalScore = Scenes.Label("TotalScore", panel);
+            c.message = Scenes.Label("Message", panel);
+        });
     }
 
     static PauseClick Pause()
     {
-        PauseClick c = null;
-        Host.Build(() =>
+        return Panel<PauseClick>("pausePanel", (c, panel) =>
         {
-            GameObject panel = Scenes.Make("pausePanel", GameObject.Find("UI Root"));
-            c = panel.AddComponent<PauseClick>();
             c.pausetitle = Scenes.Label("PauseTitle", panel);
             c.pausetip = Scenes.Label("PauseTip", panel);
         });
-        Host.Step();
-        return c;
     }
 
     [Fact]

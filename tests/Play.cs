@@ -58,18 +58,15 @@ public abstract class Play
         return m;
     }
 
-    // The level-clear panel, opened under UI Root as the level's own code would open it.
-    protected static LevelClearClicks LevelClear()
+    // A panel opened under UI Root as the level's own code would open it, its labels set up by fields.
+    protected static T Panel<T>(string name, Action<T, GameObject> fields) where T : MonoBehaviour
     {
-        LevelClearClicks c = null;
+        T c = null;
         Host.Build(() =>
         {
-            GameObject panel = Scenes.Make("levelClearPanel", GameObject.Find("UI Root"));
-            c = panel.AddComponent<LevelClearClicks>();
-            c.missionReward = Scenes.Label("MissionReward", panel);
-            c.headShoots = Scenes.Label("HeadShoots", panel);
-            c.totalScore = Scenes.Label("TotalScore", panel);
-            c.message = Scenes.Label("Message", panel);
+            GameObject panel = Scenes.Make(name, GameObject.Find("UI Root"));
+            c = panel.AddComponent<T>();
+            fields(c, panel);
         });
         Host.Step();
         return c;
