@@ -76,7 +76,7 @@ public class PoliceTerrisPetroling : MonoBehaviour {
     void mayWalk()
     {
         agent.speed = 5;
-        agent.Stop(false);
+        agent.Resume();
         agent.destination = positionObjects[Random.Range(0, positionObjects.Length)].transform.position;
     }
 

@@ -177,4 +177,28 @@ public class CharacterTests : Characters
         Assert.True(Distance(s, s.blastDEST) < 0.1f);
         Assert.InRange(Until(Failed, 5), 2.9f, 3.1f);
     }
+
+    [Fact]
+    public void PoliceTerrisPetrolingPatrolsThenHidesAndStandsUntilStopped()
+    {
+        PoliceTerrisPetroling p = null;
+        GameObject a = Point("TerrisPos_1", "TerrisPos", 0, 0), b = Point("TerrisPos_2", "TerrisPos", 30, 0);
+        Host.Build(() =>
+        {
+            p = Walker("Police", "Enemy", 0, 20).AddComponent<PoliceTerrisPetroling>();
+            p.gameObject.AddComponent<BoxCollider>();
+            p.muzzle = Scenes.Make("Muzzle", p.gameObject, active: false);
+        });
+        Assert.True(Until(() => Distance(p, a) < 5, 40) < 40 && Until(() => Distance(p, b) < 5, 40) < 40);
+        Assert.True(Flag(p, "canAlert"));
+        p.StopchangeDestination();
+        Vector3 at = p.transform.position;
+        p.canHide();
+        Assert.True(Flag(p, "CanHide") && p.muzzle.activeInHierarchy);
+        Assert.Equal(4.14f, p.GetComponent<BoxCollider>().size.y);
+        Assert.True(Flips(() => Flag(p, "CanHide"), 20) >= 3);
+        p.cancelAll();
+        Assert.Equal(0, Flips(() => Flag(p, "CanHide"), 10));
+        Assert.Equal(at, p.transform.position);
+    }
 }
