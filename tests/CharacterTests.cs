@@ -120,6 +120,17 @@ public abstract class Characters : Play
         Host.Step();
         return h;
     }
+
+    protected static VIPAI Vip(string tag)
+    {
+        VIPAI v = null;
+        Host.Build(() =>
+        {
+            v = Walker("VIP", tag).AddComponent<VIPAI>();
+            v.target = Point("VipTarget", "Untagged", 1, 0);
+        });
+        return v;
+    }
 }
 
 public class CharacterTests : Characters
@@ -200,5 +211,93 @@ public class CharacterTests : Characters
         p.cancelAll();
         Assert.Equal(0, Flips(() => Flag(p, "CanHide"), 10));
         Assert.Equal(at, p.transform.position);
+    }
+
+    [Theory]
+    [InlineData("scene_basement", "hidePos")]
+    [InlineData("scene_Interogative", "XhidePos")]
+    public void XAdvanceChaseandFireHidesAtCoverFiresRunsToADecoyAndAgain(string scene, string tag)
+    {
+        Application.loadedLevelName = scene;
+        GameObject cover = Point("Cover", tag, 30, 0), decoy = Point("Decoy", "fakehidePos", 0, 30);
+        XAdvanceChaseandFire x = null;
+        Host.Build(() =>
+        {
+            x = Walker("Chaser", "Enemy").AddComponent<XAdvanceChaseandFire>();
+            x.gameObject.AddComponent<BoxCollider>();
+            x.muzzle = Scenes.Make("Muzzle", x.gameObject, active: false);
+        });
+        Assert.True(Until(() => Flag(x, "CanHide"), 5) < 5);
+        Assert.True(Distance(x, cover) < 5 && x.muzzle.activeInHierarchy);
+        Assert.True(Until(() => Flag(x, "canStandFire"), 6) < 6);
+        Assert.False(Flag(x, "CanHide") || x.muzzle.activeInHierarchy);
+        Assert.True(Until(() => Distance(x, decoy) < 5, 6) < 6 && Flag(x, "RunAgain"));
+        Assert.True(Until(() => Flag(x, "CanHide"), 8) < 8);
+        Assert.True(Distance(x, cover) < 5);
+        x.speedZero();
+        Vector3 at = x.transform.position;
+        Host.Run(20);
+        Assert.Equal(at, x.transform.position);
+    }
+
+    [Theory]
+    [InlineData("EnemyTarget", 5f)]
+    [InlineData("CivillionTarget", 0.3f)]
+    public void SimplePetrolingAndCivillionAIWalkBetweenPointsPausing2Seconds(string tag, float near)
+    {
+        GameObject a = GameObject.Find("EnemyTarget_1"), b = GameObject.Find("EnemyTarget_2");
+        a.tag = b.tag = tag;
+        Transform w = Walker("Walker", "Untagged").transform;
+        if (tag == "EnemyTarget") w.gameObject.AddComponent<SimplePetroling>();
+        else w.gameObject.AddComponent<CivillionAI>();
+        Until(() => Flag(w, "canWait"), 10);
+        Assert.True(Distance(w, a) < near);
+        Vector3 at = w.position;
+        Host.Run(1.9f);
+        Assert.Equal(at, w.position);
+        Assert.True(Until(() => Distance(w, b) < near, 10) < 10);
+        Assert.True(Until(() => Distance(w, a) < near, 12) < 12);
+    }
+
+    [Fact]
+    public void VIPAIWalksSlowlyToItsTargetAfter10SecondsAndLooksRound()
+    {
+        VIPAI v = Vip("Civil");
+        Assert.InRange(Until(() => Flag(v, "canWalk"), 12), 9.9f, 10.1f);
+        Assert.Equal(0.2f, v.GetComponent<NavMeshAgent>().speed);
+        Until(() => Flag(v, "canLook"), 10);
+        Assert.True(Distance(v, v.target) < 0.01f);
+    }
+
+    [Fact]
+    public void EnemyHitFemaleCelebShootsAndTheVIPsDeathFailsTheMission()
+    {
+        EnemyHitFemaleCeleb h = Shooter();
+        Assert.False(h.pistol.activeInHierarchy);
+        h.hitfemaleTarget();
+        Assert.True(h.pistol.activeInHierarchy && Flag(h, "canFire"));
+        Assert.InRange(Until(() => Heard("enemyFire"), 3), 1.35f, 1.45f);
+        Assert.True(Heard("civilDie") && Flag(h.vipMan.transform, "canDie"));
+        Assert.Equal("Untagged", h.vipMan.tag);
+        Assert.InRange(Until(Failed, 5), 2.9f, 3.1f);
+    }
+
+    [Theory]
+    [InlineData("CivilResponse", true)]
+    [InlineData("VIPResponse", false)]
+    [InlineData("IdlecivilResponse", false)]
+    public void CivilBehaviorKillsAndBleedsAndOnlyACivilianFailsTheMission(string response, bool fails)
+    {
+        GameObject c = Walker("Civilian", "Civil");
+        CivilBehavior b = c.AddComponent<CivilBehavior>();
+        b.bloodOnGroung = Scenes.Make("Blood");
+        Host.Step();
+        typeof(CivilBehavior).GetMethod(response).Invoke(b, new object[] { c, c });
+        Assert.Equal("Untagged", c.tag);
+        Assert.True(Flag(c.transform, "canDie"));
+        Assert.InRange(Until(() => GameObject.Find("Blood(Clone)") != null, 3), 1.9f, 2.1f);
+        Host.Run(1.1f);
+        Assert.Equal(fails, Failed());
+        Assert.Equal(fails, Heard("missionFailed"));
     }
 }
