@@ -18,7 +18,9 @@ public abstract class Characters : Play
         Host.Step();
     }
 
-    protected bool Heard(string sound) { return log.ToString().Contains("[sound] " + sound); }
+    protected bool Said(string text) { return log.ToString().Contains(text); }
+
+    protected bool Heard(string sound) { return Said("[sound] " + sound); }
 
     protected static bool Failed() { return GameObject.Find("UI Root").GetComponentInChildren<GameOverClick>() != null; }
 
@@ -130,6 +132,42 @@ public abstract class Characters : Play
             v.target = Point("VipTarget", "Untagged", 1, 0);
         });
         return v;
+    }
+
+    protected static MeshRenderer CrossFirer()
+    {
+        GameObject e = Point("CrossFirer", "Enemy", 0, 0);
+        e.AddComponent<EnemyCrossFiring>();
+        GameObject m = Scenes.Make("MuzzleFlash", e);
+        m.AddComponent<MuzzleFlashDisabler>();
+        return m.AddComponent<MeshRenderer>();
+    }
+
+    // A car whose body (tagged Target) enters the trigger of CarTrigger, the car three points along its path.
+    protected static hoMove Car(bool canWait)
+    {
+        GameObject path = Scenes.Make("RuntimePath2"), trigger = Scenes.Make("CarTrigger"), car = Scenes.Make("Car");
+        path.AddComponent<SWS.PathManager>().waypoints = new[] { Point("P0", "Untagged", 0, 10, path).transform, Point("P1", "Untagged", 0, 20, path).transform };
+        trigger.AddComponent<BoxCollider>();
+        trigger.AddComponent<CollisionHandler>().RuntimePath2 = path.GetComponent<SWS.PathManager>();
+        hoMove move = car.AddComponent<hoMove>();
+        move.canCarWait = canWait;
+        move.currentPoint = 3;
+        GameObject body = Scenes.Make("CarBody", car, "Target");
+        body.AddComponent<Rigidbody>();
+        Host.Step();
+        trigger.SendMessage("OnTriggerEnter", body.AddComponent<BoxCollider>());
+        return move;
+    }
+
+    protected static AnimalsHealth Animal()
+    {
+        GameObject g = Walker("Animal", "Enemy");
+        g.GetComponent<NavMeshAgent>().destination = new Vector3(100, 0, 0);
+        AnimalsHealth h = g.AddComponent<AnimalsHealth>();
+        h.maximumHealth = 100;
+        Host.Step();
+        return h;
     }
 }
 
@@ -299,5 +337,94 @@ public class CharacterTests : Characters
         Host.Run(1.1f);
         Assert.Equal(fails, Failed());
         Assert.Equal(fails, Heard("missionFailed"));
+    }
+
+    [Fact]
+    public void EnemyCrossFiringBlinksTheMuzzleFlash2To6TimesEvery1To3Seconds()
+    {
+        MeshRenderer flash = CrossFirer();
+        Host.Run(2.9f);
+        Assert.True(flash.enabled);
+        Assert.InRange(Flips(() => flash.enabled, 1, 0.01f), 3, 11);
+        Assert.False(flash.enabled);
+        Assert.True(Flips(() => flash.enabled, 3.5f, 0.01f) >= 2);
+    }
+
+    [Fact]
+    public void EnemyEscapeDetectorFailsTheMission3SecondsAfterATerroristCar()
+    {
+        GameObject d = Scenes.Make("EscapeDetector");
+        d.AddComponent<EnemyEscapeDetector>();
+        d.SendMessage("OnTriggerEnter", Point("Car", "TerroristCar", 0, 0).AddComponent<BoxCollider>());
+        Assert.InRange(Until(Failed, 5), 2.9f, 3.1f);
+        Assert.True(Heard("missionFailed"));
+    }
+
+    [Theory]
+    [InlineData(true, 5f)]
+    [InlineData(false, 1f)]
+    public void CollisionHandlerHoldsTheCarThenSendsItAlongRuntimePath2(bool canWait, float wait)
+    {
+        hoMove car = Car(canWait);
+        Assert.False(GameObject.Find("CarTrigger").GetComponent<BoxCollider>().enabled);
+        Assert.True(car.GetComponentInChildren<Rigidbody>().isKinematic);
+        Assert.InRange(Until(() => car.currentPoint == 0, 6), wait - 0.1f, wait + 0.1f);
+        Assert.Same(Find<CollisionHandler>("CarTrigger").RuntimePath2, car.pathContainer);
+        Assert.True(Until(() => car.currentPoint == 1, 5) < 5);
+    }
+
+    [Fact]
+    public void CivilRandomPositionBringsTheCiviliansAfter1Second()
+    {
+        Host.AddPrefab("Civilions/Civil1", Scenes.Make("Civil1", null, "Civil"));
+        Host.AddPrefab("Civilions/Civil2", Scenes.Make("Civil2", null, "Civil"));
+        GameObject born = Point("CivilBornPos", "CivilBornPos", 3, 4);
+        CivilRandomPosition c = Scenes.Make("Civilians").AddComponent<CivilRandomPosition>();
+        c.ReqCivils = 3;
+        c.civilsInStock = 3;
+        Assert.InRange(Until(() => GameObject.FindGameObjectsWithTag("Civil").Length == 3, 2), 0.95f, 1.1f);
+        foreach (GameObject g in GameObject.FindGameObjectsWithTag("Civil"))
+            Assert.True(g.name.EndsWith("(Clone)") && g.transform.position == born.transform.position);
+    }
+
+    [Fact]
+    public void AnimalsHealthDropsAndAtZeroUntagsKillsAndCountsTheEnemy()
+    {
+        AnimalsHealth h = Animal();
+        h.Damage(60, "Enemy");
+        Assert.Equal(40, h.currentHealth);
+        Assert.Equal("Enemy", h.tag);
+        h.Damage(40, "Enemy");
+        Assert.Equal("Untagged", h.tag);
+        Assert.True(Flag(h, "canDie") && h.GetComponent<NavMeshAgent>().speed == 0);
+        Assert.Equal(1, AnimalsHealth.deathCounter);
+    }
+
+    [Fact]
+    public void ShootPoliceManSoundsAt2SecondsAndDisableMeHidesAt10()
+    {
+        Scenes.Make("PoliceShot").AddComponent<ShootPoliceMan>();
+        GameObject d = Scenes.Make("Disabled");
+        d.AddComponent<DisableMe>();
+        Assert.InRange(Until(() => Heard("enemyFire") && Heard("civilDie"), 3), 1.95f, 2.05f);
+        Assert.InRange(Until(() => !d.activeInHierarchy, 10), 7.95f, 8.05f);
+    }
+
+    [Theory]
+    [InlineData(0)]
+    [InlineData(1)]
+    public void SelectedEnemyImageShowsTheUniformReplaceTerroristMaterialChose(int uniform)
+    {
+        SelectedEnemyImage s = null;
+        Host.Build(() =>
+        {
+            Scenes.Make("Terrorist").AddComponent<ReplaceTerroristMaterial>();
+            s = Scenes.Make("EnemyImage").AddComponent<SelectedEnemyImage>();
+            s.gameObject.AddComponent<UITexture>();
+            s.texArray = new[] { new Texture2D { name = "uniform1" }, new Texture2D { name = "uniform2" } };
+        });
+        Object.FindObjectOfType<ReplaceTerroristMaterial>().randomTexture = uniform;
+        Host.Step();
+        Assert.Same(s.texArray[uniform], s.GetComponent<UITexture>().mainTexture);
     }
 }
