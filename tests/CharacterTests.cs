@@ -239,7 +239,7 @@ public class CharacterTests : Characters
             p.muzzle = Scenes.Make("Muzzle", p.gameObject, active: false);
         });
         Assert.True(Until(() => Distance(p, a) < 5, 40) < 40 && Until(() => Distance(p, b) < 5, 40) < 40);
-        Assert.True(Flag(p, "canAlert"));
+        Assert.True(Until(() => p.GetComponent<NavMeshAgent>().speed == 0, 2) < 2 && Flag(p, "canAlert"));
         p.StopchangeDestination();
         Vector3 at = p.transform.position;
         p.canHide();
@@ -303,7 +303,7 @@ public class CharacterTests : Characters
         VIPAI v = Vip("Civil");
         Assert.InRange(Until(() => Flag(v, "canWalk"), 12), 9.9f, 10.1f);
         Assert.Equal(0.2f, v.GetComponent<NavMeshAgent>().speed);
-        Until(() => Flag(v, "canLook"), 10);
+        Assert.InRange(Until(() => Flag(v, "canLook"), 10), 4.9f, 5.1f);
         Assert.True(Distance(v, v.target) < 0.01f);
     }
 
