@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -7,18 +6,13 @@ using Object = UnityEngine.Object;
 // The example's level scene (UI Root, SoundHandler, camera, two EnemyTarget points), its EnemyAI enemy removed.
 public abstract class Characters : Play
 {
-    readonly StringWriter log = new StringWriter();
-
     protected Characters()
     {
-        Console.SetOut(log);
         Load(4);
         Mission(1, 1);
         Object.Destroy(GameObject.Find("Enemy"));
         Host.Step();
     }
-
-    protected bool Said(string text) { return log.ToString().Contains(text); }
 
     protected bool Heard(string sound) { return Said("[sound] " + sound); }
 
