@@ -98,7 +98,7 @@ namespace UnityEngine
                 if (enter <= exit && enter < nearest)
                 {
                     nearest = enter;
-                    hitInfo = new RaycastHit { transform = t, distance = enter, point = ray.origin + ray.direction * enter };
+                    hitInfo = new RaycastHit { transform = t };
                 }
             }
             return nearest < float.MaxValue;
