@@ -48,12 +48,13 @@ namespace UnityEngine
             Engine.EndOfFrame();
         }
 
-        public static void Run(float seconds, float dt = 1f / 30f)
+        public static void Run(float seconds)
         {
+            const float dt = 1f / 30f;
             for (float t = 0f; t < seconds - dt / 2f && !quit; t += dt) Step(dt);
         }
 
-        public static void Reset(int seed = 1)
+        public static void Reset()
         {
             foreach (GameObject g in Engine.objects.ToArray()) if (g.transform.parent == null) Engine.Kill(g);
             Engine.objects.Clear();
@@ -67,7 +68,7 @@ namespace UnityEngine
             Time.time = 0f;
             Time.timeScale = 1f;
             Input.Reset();
-            Random.generator = new System.Random(seed);
+            Random.generator = new System.Random(1);
             Application.loadedLevel = -1;
             Application.loadedLevelName = "";
             Social.Active = null;
