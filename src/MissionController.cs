@@ -23,16 +23,13 @@ public class MissionController : Singleton<MissionController> {
 
 	public int GetTotalLevelsUnlockedOfSelectedMission()
 	{
-		return PlayerPrefs.GetInt("unlockedLevelsOfMission" + selectedMission, 1);
+		return System.Math.Min(PlayerPrefs.GetInt("unlockedLevelsOfMission" + selectedMission, 1), levelsPerMission);
 	}
 
 	public void UnLockedNextLevel()
 	{
-		int unlocked = GetTotalLevelsUnlockedOfSelectedMission();
-		if(unlocked < levelsPerMission)
-		{
-			PlayerPrefs.SetInt("unlockedLevelsOfMission" + selectedMission, unlocked + 1);
-		}
+		string key = "unlockedLevelsOfMission" + selectedMission;
+		PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, 1) + 1);
 	}
 
 	/// <summary>

@@ -185,7 +185,7 @@ public class ControlTests : Play
         Host.Step();
         Input.buttonsHeld[0] = false;
         Host.Step();
-        Assert.Equal(Quaternion.Euler(0, 7.5f, 0) * Vector3.forward, camera.forward);
+        Assert.Equal(Quaternion.Euler(0, 7.5f, 0) * Vector3.forward, camera.rotation * Vector3.forward);
     }
 
     [Theory]
@@ -213,7 +213,7 @@ public class ControlTests : Play
         Input.acceleration = new Vector3(0.5f, -0.25f, 0.75f);
         Assert.Contains("[screen] Yoiut s0.75", Said(() => Host.Step(0.5f)));
         Assert.Equal(new Vector3(1.25f, 0, 2.5f), tilt.position);
-        Assert.Equal(Quaternion.Euler(0.5f, 0.25f, 0) * Vector3.forward, turn.forward);
+        Assert.Equal(Quaternion.Euler(0.5f, 0.25f, 0) * Vector3.forward, turn.rotation * Vector3.forward);
     }
 
     [Fact]

@@ -8,6 +8,11 @@ public class LevelEndTests : Play
         Mission(mission, level);
         PlayerPrefs.SetInt("unlockedLevelsOfMission" + mission, unlocked);
         Load(scene);
+        return ClearPanel();
+    }
+
+    static LevelClearClicks ClearPanel()
+    {
         BasicScoreHandler.Instance.headShoot = 3;
         return Panel<LevelClearClicks>("levelClearPanel", (c, panel) =>
         {
@@ -50,6 +55,17 @@ public class LevelEndTests : Play
         Assert.Equal(coins, PlayerPrefs.GetInt("TotalCoins"));
         Assert.Equal(unlockedAfter, MissionController.Instance.GetTotalLevelsUnlockedOfSelectedMission());
         Assert.Equal(mission == 2 ? 1 : 0, PlayerPrefs.GetInt("random_level_2"));
+    }
+
+    [Fact]
+    public void TheLastLevelPaysItsFirstClearOnceThenNormalScore()
+    {
+        Assert.Equal("403", Clear(1, 15, 18, 15).totalScore.text);
+        PlayerPrefs.SetInt("Energy", 2);
+        Click("levelClearPanel", "restartLevel");
+        Host.Step();
+        Assert.Equal("203", ClearPanel().totalScore.text);
+        Assert.Equal(606, PlayerPrefs.GetInt("TotalCoins"));
     }
 
     // Levels 5, 10 and 15 come first; else runs of 3, 5 and 8; one achievement a clear.

@@ -12,14 +12,16 @@ public class MissionTests : Play
         Load(2);
     }
 
-    [Fact]
-    public void LevelGridOpensTheCityEnablesUnlockedLevelsAndPagesOneToThree()
+    // A count of 16 is stored once level 15 is cleared.
+    [Theory]
+    [InlineData(3)]
+    [InlineData(16)]
+    public void LevelGridOpensTheCityEnablesUnlockedLevelsAndPagesOneToThree(int unlocked)
     {
-        PlayerPrefs.SetInt("unlockedLevelsOfMission1", 3);
+        PlayerPrefs.SetInt("unlockedLevelsOfMission1", unlocked);
         MissionScreen(1);
         LevelsUIController city = Find<LevelsUIController>("City_1");
-        Assert.True(city.LevelBtnArray[2].transform.parent.GetComponent<BoxCollider>().enabled);
-        Assert.False(city.LevelBtnArray[3].transform.parent.GetComponent<BoxCollider>().enabled);
+        for (int i = 0; i < 15; i++) Assert.Equal(i < unlocked, city.LevelBtnArray[i].transform.parent.GetComponent<BoxCollider>().enabled);
         Click("MissionSelection", "LeftArrowClicked");
         Assert.True(city.mission_1_panel_1.activeInHierarchy);
         for (int i = 0; i < 3; i++) Click("MissionSelection", "RightArrowClicked");
@@ -113,14 +115,14 @@ public class MissionTests : Play
 
     [Theory]
     [InlineData(1, 2)]
-    [InlineData(15, 15)]
-    public void TestingUnlocksTheNextLevelUpToFifteenAndReturnsToTheGrid(int unlocked, int after)
+    [InlineData(15, 16)]
+    public void TestingUnlocksTheNextLevelAndReturnsToTheGrid(int unlocked, int after)
     {
         Mission(1, 1);
         PlayerPrefs.SetInt("unlockedLevelsOfMission1", unlocked);
         Host.Build(() => new GameObject("Test").AddComponent<Test>());
         Click("Test", "Testing");
-        Assert.Equal(after, MissionController.Instance.GetTotalLevelsUnlockedOfSelectedMission());
+        Assert.Equal(after, PlayerPrefs.GetInt("unlockedLevelsOfMission1"));
         Assert.Equal("MissionSelection", Application.loadedLevelName);
     }
 }

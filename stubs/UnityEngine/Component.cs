@@ -115,7 +115,6 @@ namespace UnityEngine
         }
 
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public void LookAt(Vector3 worldPosition)
         {
