@@ -118,11 +118,20 @@ public static class Scenes
 
     static void MissionSelection()
     {
-        GameObject screen = Make("MissionSelection");
+        // The scene opens on the mission choice; a choice shows the level-grid sub-screen.
+        GameObject choice = Make("MissionChoice");
+        GameObject screen = Make("MissionSelection", active: false);
+        for (int n = 1; n <= 2; n++)
+        {
+            var c = Make("Mission_" + n, choice).AddComponent<MissionClick>();
+            c.MissionNumber = n;
+            c.missionChoice = choice;
+            c.missionSubScreen = screen;
+        }
         var m = screen.AddComponent<MissionSubUIController>();
         m.TimerLbl = Label("TimerLbl", screen).gameObject;
         m.LevelStartBtn = Make("LevelStartBtn", screen);
-        m.energy_Panel = Make("EnergyPanel", screen);
+        m.energy_Panel = Make("EnergyPanel");
         m.energy_Panel.AddComponent<EnergyUI>().energyLbl = Label("Energy_Lbl", m.energy_Panel);
         m.loading_Panel = Make("LoadingPanel", screen, active: false);
         m.recom_popup = Make("RecommendationPopup", screen, active: false);

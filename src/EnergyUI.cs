@@ -7,6 +7,11 @@ public class EnergyUI : MonoBehaviour {
 
 	public UILabel energyLbl;
 
+	void Start()
+	{
+		energyLbl.text = EnergyHandler.GetEnergy().ToString();
+	}
+
 	/// <summary>
 	/// Spends the energy a level start costs and shows what is left.
 	/// </summary>

@@ -8,8 +8,9 @@ public class MissionTests : Play
     {
         Mission(1, 1);
         Load(1);
-        Mission(mission, mission == 1 ? 1 : 16);
+        Mission(1, mission == 1 ? 1 : 16);
         Load(2);
+        Click("Mission_" + mission, "MissionClicked");
     }
 
     // A count of 16 is stored once level 15 is cleared.
@@ -30,6 +31,20 @@ public class MissionTests : Play
         Click("MissionSelection", "BackBtnClicked");
         Assert.True(city == null);
         Assert.Equal("MissionSelection", Application.loadedLevelName);
+    }
+
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void TheMissionChoiceShowsTheEnergyThenSelectsTheMissionAndBuildsItsGrid(int mission)
+    {
+        PlayerPrefs.SetInt("Energy", 3);
+        Load(2);
+        Assert.True(Said("[label Energy_Lbl] 3"));
+        Click("Mission_" + mission, "MissionClicked");
+        Assert.Equal(mission, MissionController.Instance.selectedMission);
+        Assert.NotNull(GameObject.Find("City_" + mission));
+        Assert.Null(GameObject.Find("MissionChoice"));
     }
 
     [Fact]
