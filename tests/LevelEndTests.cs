@@ -63,7 +63,6 @@ public class LevelEndTests : Play
         Assert.Equal("403", Clear(1, 15, 18, 15).totalScore.text);
         PlayerPrefs.SetInt("Energy", 2);
         Click("levelClearPanel", "restartLevel");
-        Host.Step();
         Assert.Equal("203", ClearPanel().totalScore.text);
         Assert.Equal(606, PlayerPrefs.GetInt("TotalCoins"));
     }
