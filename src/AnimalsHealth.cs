@@ -63,6 +63,8 @@ public class AnimalsHealth : MonoBehaviour {
 
                 // Clearing the tag stops EnemyCrossFiring from scheduling more shots.
                 gameObject.tag = "Untagged";
+                // A hit reaction still pending would set the dead enemy running again.
+                CancelInvoke("MayRun");
                 anim.SetBool("canDie", true);
                 print("MUST BE DESTROY");
                 // The agent may already be disabled, so it is only stopped when enabled.

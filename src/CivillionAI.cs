@@ -23,7 +23,7 @@ public class CivillionAI : MonoBehaviour {
 		nav = GetComponent<NavMeshAgent> ();
 		// Needs at least one tagged waypoint, else target[pos] throws.
 		target = GameObject.FindGameObjectsWithTag ("CivillionTarget");
-		pos = Random.Range (0, target.Length - 1);
+		pos = Random.Range (0, target.Length);
 		s = target [pos].transform.position;
 		transform.LookAt (s);
 		nav.destination = s;
@@ -60,7 +60,7 @@ public class CivillionAI : MonoBehaviour {
 	}
 
 	void AssignNewPos() {
-		nextTarget = Random.Range (0, target.Length - 1);
+		nextTarget = Random.Range (0, target.Length);
 
 		// Step past the waypoint just reached, wrapping at Length.
 		if (pos == nextTarget) {

@@ -39,7 +39,7 @@ public class CrossHairAlert : MonoBehaviour {
         }
         else
         {
-            // showSlowMotion keeps its last value when nothing is hit.
+            showSlowMotion = false;
             crossHair.GetComponent<UISprite>().color = Color.white;
         }
         

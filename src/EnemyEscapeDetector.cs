@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class EnemyEscapeDetector : MonoBehaviour {
+	bool carEscaped;
 	
 	void Start () {
 		
@@ -9,10 +10,11 @@ public class EnemyEscapeDetector : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Only TerroristCar-tagged objects end the mission; each entry starts its own GameOver run.
+	/// Only TerroristCar-tagged objects end the mission, and only the first entry starts the GameOver run.
 	/// </summary>
 	void OnTriggerEnter(Collider collision) {
-		if(collision.gameObject.tag == "TerroristCar"){
+		if(collision.gameObject.tag == "TerroristCar" && !carEscaped){
+			carEscaped = true;
 			StartCoroutine("GameOver");
 		}
 	}

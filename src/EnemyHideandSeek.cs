@@ -16,6 +16,7 @@ public class EnemyHideandSeek : MonoBehaviour {
 	private Animator anim;
 	private bool petroling;
 	private bool hiding;
+	private float navSpeed, civilianSpeed;
 	
 	void Start () {
 		// The civilian is placed on this enemy, and again when running starts, so both leave from
@@ -56,17 +57,25 @@ public class EnemyHideandSeek : MonoBehaviour {
 	}
 	
 	void Update () {
-		// Slow motion overrides every speed each frame and skips the arrival check while it lasts.
+		// Slow motion overrides every speed each frame and skips the arrival check while it lasts;
+		// the speeds it found come back when it ends.
 		if(golden_bullet_mover.is_golden_bullet){//for slow motion
+			if(nav.speed != 0.01f){ navSpeed = nav.speed; civilianSpeed = civilian.GetComponent<NavMeshAgent>().speed; }
 			nav.speed=0.01f;
 			anim.speed=0.1f;
 			civilian.GetComponent<NavMeshAgent>().speed=0.01f;
 			civilian.GetComponent<Animator>().speed=0.1f;
 		}else{
+			if(anim.speed < 1){
+				nav.speed = navSpeed;
+				anim.speed = 1;
+				civilian.GetComponent<NavMeshAgent>().speed = civilianSpeed;
+				civilian.GetComponent<Animator>().speed = 1;
+			}
 			if(startUpdate && canUpdate && nav.enabled){
 				// Arriving within 0.3 units fails the mission once, because clearing startUpdate
 				// stops later checks.
-				if(nav.remainingDistance < 0.3){
+				if(!nav.pathPending && nav.remainingDistance < 0.3){
 					nav.Stop(true); // stop function doesn't change the remiaining dist hence causing skeleton to be animated
 					nav.speed = 0;	// so set the speed to 0	
 					startUpdate=false;
@@ -109,7 +118,7 @@ public class EnemyHideandSeek : MonoBehaviour {
 	void AssignHidingPos(){
 		hiding = true;
 		
-		hidingIndex = Random.Range(0,hidingTarget.Length-1);
+		hidingIndex = Random.Range(0,hidingTarget.Length);
 		nav.destination = hidingTarget[hidingIndex].transform.position;
 		GetComponent<NavMeshAgent>().speed=0.7f;
 		nav.Resume();
@@ -118,7 +127,7 @@ public class EnemyHideandSeek : MonoBehaviour {
 	}
 	
 	void AssignNewPos(){
-		nextTarget = Random.Range(0,target.Length-1);			
+		nextTarget = Random.Range(0,target.Length);			
 					
 			print ("PreviousPos"+target[pos].name);
 			print ("NextPos"+target[nextTarget].name);

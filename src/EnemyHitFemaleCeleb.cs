@@ -19,6 +19,7 @@ public class EnemyHitFemaleCeleb : MonoBehaviour {
 		if(golden_bullet_mover.is_golden_bullet){//for slow motion
 		GetComponent<Animator>().speed=0.1f;
 		}else{
+			GetComponent<Animator>().speed=1;
 			if(canLookAt){
 				
 					transform.LookAt(vipMan.transform.localPosition);

@@ -308,10 +308,9 @@ public class GunSelectionUIController : MonoBehaviour {
 
     public void acheivment_Click()
     {
-        // Requires an object tagged "Ads" with a show_ach receiver; FindGameObjectWithTag returns
-        // null otherwise and SendMessage would throw.
+        // The achievements board opens through the object tagged "Ads"; without one nothing opens.
         GameObject ads = GameObject.FindGameObjectWithTag("Ads");
-        ads.SendMessage("show_ach");
+        if (ads != null) ads.SendMessage("show_ach");
         Debug.Log("ACHEIVMENT CLICK");
     }
 

@@ -94,17 +94,17 @@ public class LevelClearClicks : MonoBehaviour {
 					PlayerPrefs.SetInt ("ach_7", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_7", 1);
 					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					frontCube.SendMessage ("unlock_ach", 7);
+					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 7);
 				} else if (PlayerPrefs.GetInt ("ach_8", 0) == 0 && (Application.loadedLevel - 3) == 10) {
 					PlayerPrefs.SetInt ("ach_8", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_8", 1);
 					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					frontCube.SendMessage ("unlock_ach", 8);
+					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 8);
 				} else if (PlayerPrefs.GetInt ("ach_9", 0) == 0 && (Application.loadedLevel - 3) == 15) {
 					PlayerPrefs.SetInt ("ach_9", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_9", 1);
 					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					frontCube.SendMessage ("unlock_ach", 9);
+					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 9);
 				}
 				//unlock Ach 4 if player play 3 levels consecutively
 
@@ -112,21 +112,21 @@ public class LevelClearClicks : MonoBehaviour {
 					PlayerPrefs.SetInt ("ach_4", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_4", 1);
 					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					frontCube.SendMessage ("unlock_ach", 4);
+					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 4);
 				}
 				//unlock Ach 5 if player play 5 levels consecutively
 				else if (PlayerPrefs.GetInt ("ach_5", 0) == 0 && PlayerPrefs.GetInt ("ConsectiveLevel", 0) == 5) {
 					PlayerPrefs.SetInt ("ach_5", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_5", 1);
 					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					frontCube.SendMessage ("unlock_ach", 5);
+					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 5);
 				}
 				//unlock ACH_6 if 8 levels are complete in a row
 				else if (PlayerPrefs.GetInt ("ach_6", 0) == 0 && PlayerPrefs.GetInt ("ConsectiveLevel", 0) == 8) {
 					PlayerPrefs.SetInt ("ach_6", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_6", 1);
 					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					frontCube.SendMessage ("unlock_ach", 6);
+					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 6);
 				}
 				// After this unlock, the unlocked count passes this level, so replaying it takes
 				// the normal_score branch.

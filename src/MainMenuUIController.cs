@@ -178,10 +178,10 @@ public class MainMenuUIController : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		// Holding Escape repeats every frame. The flag blocks repeated toggling after Escape opens
-		// the panel, and NoPressed clears it. QuitButtonClicked opens the panel without setting
-		// the flag, so Escape can close it then.
-		if(Input.GetKey(KeyCode.Escape)==true && IsQuitPanelActive == false)
+		// Each Escape press toggles once. The flag blocks toggling after Escape opens the panel,
+		// and NoPressed clears it. QuitButtonClicked opens the panel without setting the flag, so
+		// Escape can close it then.
+		if(Input.GetKeyDown(KeyCode.Escape)==true && IsQuitPanelActive == false)
 		{
 			if(quitPanel.activeInHierarchy)
 			{

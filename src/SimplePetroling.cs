@@ -23,9 +23,7 @@ public class SimplePetroling : MonoBehaviour {
         nav = GetComponent<NavMeshAgent>();
         target = GameObject.FindGameObjectsWithTag("EnemyTarget");
 
-        // The upper bound is exclusive and Length-1 is passed, so the last target is never picked
-        // here.
-        pos = Random.Range(0, target.Length-1);
+        pos = Random.Range(0, target.Length);
         s = target[pos].transform.position; 
         print("StartingPos" + target[pos].name);
 
@@ -88,14 +86,13 @@ public class SimplePetroling : MonoBehaviour {
     /// </summary>
     void AssignNewPos()
     {
-        nextTarget = Random.Range(0, target.Length-1);
+        nextTarget = Random.Range(0, target.Length);
         print("PreviousPos" + target[pos].name);
         print("NextPos" + target[nextTarget].name);
         if (pos == nextTarget)
         {
             nextTarget = nextTarget + 1;
-            // The wrap keeps the index in range; with one target it stays at 0 and the
-            // Random.Range call is given 0 to 0.
+            // The wrap keeps the index in range; with one target it stays at 0.
             nextTarget = nextTarget % target.Length;
             pos = nextTarget;
             print("AfterInc" + target[pos].name);

@@ -21,6 +21,7 @@ public class SuiciderEnemy : MonoBehaviour {
     Animator anim;
     bool petroling;
     bool hiding;
+    float navSpeed;
 	// Use this for initialization
 	void Start () {
         hiding = false;
@@ -32,8 +33,7 @@ public class SuiciderEnemy : MonoBehaviour {
         nav = GetComponent<NavMeshAgent>();
         target = GameObject.FindGameObjectsWithTag("EnemyTarget");
 
-        // Length-1 with an exclusive upper bound never picks the last target.
-        pos = Random.Range(0, target.Length-1);
+        pos = Random.Range(0, target.Length);
         s = target[pos].transform.position; 
         hidingTarget = GameObject.FindGameObjectsWithTag("EnemyHidingTarget");
         print("StartingPos" + target[pos].name);
@@ -88,9 +88,10 @@ public class SuiciderEnemy : MonoBehaviour {
 	void Update () {
 
         // While a golden bullet is in flight the enemy nearly freezes and all arrival logic is
-        // skipped.
+        // skipped; the speed it had comes back when the bullet is gone.
         if (golden_bullet_mover.is_golden_bullet)
-        { nav.speed = 0.01f; anim.speed = 0.1f; return; }
+        { if (nav.speed != 0.01f) navSpeed = nav.speed; nav.speed = 0.01f; anim.speed = 0.1f; return; }
+        if (anim.speed < 1) { nav.speed = navSpeed; anim.speed = 1; }
         
         
         if (startUpdate)
@@ -101,7 +102,7 @@ public class SuiciderEnemy : MonoBehaviour {
                 {
                     // Arrival within 0.1 units places the bomb, plays the blast, and shows the
                     // game over panel 3 seconds later.
-                    if (nav.remainingDistance < 0.1)
+                    if (!nav.pathPending && nav.remainingDistance < 0.1)
                     {
                         GameObject enemy1 = (GameObject)Instantiate(bomb, transform.position, transform.rotation);
                         GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("blast");
@@ -125,7 +126,7 @@ public class SuiciderEnemy : MonoBehaviour {
                 if (nav.enabled)
                 {
                     
-                    if (nav.remainingDistance < 0.1)
+                    if (!nav.pathPending && nav.remainingDistance < 0.1)
                     {
                         // The first arrival starts the blast run after a 6 second look-around.
                         canUpdate = false;
@@ -175,8 +176,7 @@ public class SuiciderEnemy : MonoBehaviour {
     {
         
             hiding = true;
-            // Length-1 with an exclusive bound never picks the last hiding point.
-            hidingIndex = Random.Range(0, hidingTarget.Length - 1);
+            hidingIndex = Random.Range(0, hidingTarget.Length);
             nav.destination = hidingTarget[hidingIndex].transform.position;
             GetComponent<NavMeshAgent>().speed = 0.7f;
             nav.Resume();
@@ -187,7 +187,7 @@ public class SuiciderEnemy : MonoBehaviour {
 
     void AssignNewPos()
     {
-        nextTarget = Random.Range(0, target.Length-1);
+        nextTarget = Random.Range(0, target.Length);
         print("PreviousPos" + target[pos].name);
         print("NextPos" + target[nextTarget].name);
         if (pos == nextTarget)

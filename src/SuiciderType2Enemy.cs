@@ -22,6 +22,7 @@ public class SuiciderType2Enemy : MonoBehaviour {
     Animator anim;
     bool petroling;
     bool hiding;
+    float navSpeed;
     public Transform briefcaseRoot;
 	// Use this for initialization
 	void Start () {
@@ -34,7 +35,7 @@ public class SuiciderType2Enemy : MonoBehaviour {
         nav = GetComponent<NavMeshAgent>();
         target = GameObject.FindGameObjectsWithTag("EnemyTarget");
 
-        pos = Random.Range(0, target.Length-1);
+        pos = Random.Range(0, target.Length);
         s = target[pos].transform.position; 
         hidingTarget = GameObject.FindGameObjectsWithTag("EnemyHidingTarget");
         print("StartingPos" + target[pos].name);
@@ -105,9 +106,11 @@ public class SuiciderType2Enemy : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // A golden bullet in flight nearly freezes the enemy and skips all arrival logic.
+        // A golden bullet in flight nearly freezes the enemy and skips all arrival logic; the speed
+        // it had comes back when the bullet is gone.
         if (golden_bullet_mover.is_golden_bullet)
-        { nav.speed = 0.01f; anim.speed = 0.1f; return; }
+        { if (nav.speed != 0.01f) navSpeed = nav.speed; nav.speed = 0.01f; anim.speed = 0.1f; return; }
+        if (anim.speed < 1) { nav.speed = navSpeed; anim.speed = 1; }
 
 
         if (startUpdate)
@@ -118,7 +121,7 @@ public class SuiciderType2Enemy : MonoBehaviour {
                 {
                     // Arrival at blastDEST ends the mission 3 seconds later; the explosion itself
                     // comes from the briefcase.
-                    if (nav.remainingDistance < 0.1)
+                    if (!nav.pathPending && nav.remainingDistance < 0.1)
                     {
                         canUpdate2 = false;
                         nav.Stop(true);
@@ -137,7 +140,7 @@ public class SuiciderType2Enemy : MonoBehaviour {
                 if (nav.enabled)
                 {
                     
-                    if (nav.remainingDistance < 0.1)
+                    if (!nav.pathPending && nav.remainingDistance < 0.1)
                     {
                         canUpdate = false;
                         nav.Stop(true);
@@ -194,8 +197,7 @@ public class SuiciderType2Enemy : MonoBehaviour {
     {
         
             hiding = true;
-            // Length-1 with an exclusive bound never picks the last hiding point.
-            hidingIndex = Random.Range(0, hidingTarget.Length - 1);
+            hidingIndex = Random.Range(0, hidingTarget.Length);
             nav.destination = hidingTarget[hidingIndex].transform.position;
             GetComponent<NavMeshAgent>().speed = 0.7f;
             nav.Resume();
@@ -206,7 +208,7 @@ public class SuiciderType2Enemy : MonoBehaviour {
 
     void AssignNewPos()
     {
-        nextTarget = Random.Range(0, target.Length-1);
+        nextTarget = Random.Range(0, target.Length);
         print("PreviousPos" + target[pos].name);
         print("NextPos" + target[nextTarget].name);
         if (pos == nextTarget)

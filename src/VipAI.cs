@@ -32,7 +32,7 @@ public class VIPAI : MonoBehaviour {
                  {
                      // The 0.01 threshold means the person must reach the point almost exactly
                      // before stopping.
-                     if (nav.remainingDistance < 0.01f)
+                     if (!nav.pathPending && nav.remainingDistance < 0.01f)
                      {
                          nav.Stop(true);
                          nav.speed = 0;

@@ -17,7 +17,7 @@ public class CivilRandomPosition : MonoBehaviour {
     {
         // Spawns ReqCivils copies of Resources prefabs named Civil plus a number, at random
         // CivilBornPos points.
-        Instantiate(Resources.Load("Civilions/Civil" + Random.Range(1, civilsInStock)), bornPos[Random.Range(0, bornPos.Length - 1)].transform.position, transform.rotation);
+        Instantiate(Resources.Load("Civilions/Civil" + Random.Range(1, civilsInStock + 1)), bornPos[Random.Range(0, bornPos.Length)].transform.position, transform.rotation);
     }
     }
 	// Update is called once per frame

@@ -17,6 +17,7 @@ public class EnemyAI : MonoBehaviour
     Animator anim;
 	bool petroling;
 	bool hiding;
+    float navSpeed;
     void Start()
     {
 		hiding = false;
@@ -29,7 +30,7 @@ public class EnemyAI : MonoBehaviour
         nav = GetComponent<NavMeshAgent>();
         target = GameObject.FindGameObjectsWithTag("EnemyTarget");
         // An empty EnemyTarget set makes target[pos] throw.
-        pos = Random.Range(0, target.Length - 1);
+        pos = Random.Range(0, target.Length);
         s = target[pos].transform.position;
 		hidingTarget = GameObject.FindGameObjectsWithTag("EnemyHidingTarget");
         print("StartingPos" + target[pos].name);
@@ -48,12 +49,18 @@ public class EnemyAI : MonoBehaviour
     void Update()
     {
         // While the golden bullet is active, movement and animation are nearly frozen and arrival
-        // checks are skipped.
+        // checks are skipped; the speed found then comes back when it ends.
         if (golden_bullet_mover.is_golden_bullet)
         {
+            if (nav.speed != 0.001f) navSpeed = nav.speed;
             nav.speed = 0.001f;
             anim.speed = 0.05f;
             return;
+        }
+        if (anim.speed < 1)
+        {
+            nav.speed = navSpeed;
+            anim.speed = 1;
         }
 
 
@@ -63,7 +70,7 @@ public class EnemyAI : MonoBehaviour
             {
                 if (nav.enabled)
                 {
-                    if (nav.remainingDistance < 0.3)
+                    if (!nav.pathPending && nav.remainingDistance < 0.3)
                     {
                         nav.Stop(true);
                         nav.speed = 0;
@@ -111,7 +118,7 @@ public class EnemyAI : MonoBehaviour
 	void AssignHidingPos()
 	{
 		hiding = true;
-	 hidingIndex = Random.Range(0, hidingTarget.Length - 1);
+	 hidingIndex = Random.Range(0, hidingTarget.Length);
         nav.destination = hidingTarget[hidingIndex].transform.position;
         GetComponent<NavMeshAgent>().speed = 0.7f;
         nav.Resume();
@@ -120,7 +127,7 @@ public class EnemyAI : MonoBehaviour
 	}
     void AssignNewPos()
     {
-        nextTarget = Random.Range(0, target.Length - 1);
+        nextTarget = Random.Range(0, target.Length);
         print("PreviousPos" + target[pos].name);
         print("NextPos" + target[nextTarget].name);
         // On a repeat pick, step to the next index, wrapping by array length, so the new target

@@ -20,6 +20,44 @@ public class CharacterBranchTests : Characters
         Host.Run(45);
         Assert.False(Failed());
         Assert.True(c.GetComponent<Animator>().speed <= 0.1f);
+        golden_bullet_mover.is_golden_bullet = false;
+        Host.Step();
+        Assert.Equal(1f, c.GetComponent<Animator>().speed);
+        Assert.True(c.GetComponent<NavMeshAgent>().speed > 0.01f);
+    }
+
+    [Theory]
+    [InlineData(typeof(EnemyAI))]
+    [InlineData(typeof(SuiciderEnemy))]
+    [InlineData(typeof(SuiciderType2Enemy))]
+    [InlineData(typeof(SimplePetroling))]
+    public void AnyEnemyTargetCanBeTheFirst(System.Type character)
+    {
+        var firsts = new System.Collections.Generic.HashSet<Vector3>();
+        for (int i = 0; i < 8; i++)
+        {
+            GameObject g = Walker("Walker", "Enemy");
+            g.AddComponent(character);
+            Host.Step();
+            firsts.Add(g.GetComponent<NavMeshAgent>().destination);
+        }
+        Assert.Equal(2, firsts.Count);
+    }
+
+    // The walk is asked for between frames, so the next frame's arrival check finds its path pending.
+    [Theory]
+    [InlineData("VIP", "followTarget", "canLook", "VipTarget")]
+    [InlineData("Bomber", "setTarget4Blast", "canDie", "BlastDest")]
+    [InlineData("Carrier", "setTarget4Blast", "canDie", "BlastDest")]
+    public void AWalkArrivesOnlyAtItsNewDestination(string character, string walk, string arrived, string destination)
+    {
+        MonoBehaviour c = character == "VIP" ? Vip("Civil") : character == "Bomber" ? Bomber() : (MonoBehaviour)Carrier();
+        Host.Step();
+        Until(() => character == "VIP" || Flag(c, "canLook"), 30);
+        c.CancelInvoke();
+        c.SendMessage(walk);
+        Until(() => Flag(c, arrived), 60);
+        Assert.True(Distance(c, GameObject.Find(destination)) < 0.1f);
     }
 
     [Fact]

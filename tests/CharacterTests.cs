@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -372,24 +373,27 @@ public class CharacterTests : Characters
     {
         Host.AddPrefab("Civilions/Civil1", Scenes.Make("Civil1", null, "Civil"));
         Host.AddPrefab("Civilions/Civil2", Scenes.Make("Civil2", null, "Civil"));
-        GameObject born = Point("CivilBornPos", "CivilBornPos", 3, 4);
+        Point("CivilBornPos", "CivilBornPos", 3, 4);
+        Point("CivilBornPos", "CivilBornPos", 5, 6);
         CivilRandomPosition c = Scenes.Make("Civilians").AddComponent<CivilRandomPosition>();
-        c.ReqCivils = 3;
-        c.civilsInStock = 3;
-        Assert.InRange(Until(() => GameObject.FindGameObjectsWithTag("Civil").Length == 3, 2), 0.95f, 1.1f);
-        foreach (GameObject g in GameObject.FindGameObjectsWithTag("Civil"))
-            Assert.True(g.name.EndsWith("(Clone)") && g.transform.position == born.transform.position);
+        c.ReqCivils = 8;
+        c.civilsInStock = 2;
+        Assert.InRange(Until(() => GameObject.FindGameObjectsWithTag("Civil").Length == 8, 2), 0.95f, 1.1f);
+        GameObject[] civils = GameObject.FindGameObjectsWithTag("Civil");
+        Assert.Equal(new[] { "Civil1(Clone)", "Civil2(Clone)" }, civils.Select(g => g.name).Distinct().OrderBy(n => n));
+        Assert.Equal(2, civils.Select(g => g.transform.position.x).Distinct().Count());
     }
 
     [Fact]
     public void AnimalsHealthDropsAndAtZeroUntagsKillsAndCountsTheEnemy()
     {
         AnimalsHealth h = Animal();
-        h.Damage(60, "Enemy");
-        Assert.Equal(40, h.currentHealth);
+        h.Damage(25, "Enemy");
+        Assert.Equal(75, h.currentHealth);
         Assert.Equal("Enemy", h.tag);
-        h.Damage(40, "Enemy");
+        h.Damage(75, "Enemy");
         Assert.Equal("Untagged", h.tag);
+        Host.Run(1);
         Assert.True(Flag(h, "canDie") && h.GetComponent<NavMeshAgent>().speed == 0);
         Assert.Equal(1, AnimalsHealth.deathCounter);
     }

@@ -55,10 +55,10 @@ public class ControlTests : Play
     }
 
     [Theory]
-    [InlineData("Civil", 10, 0, 1, 0, false)]
-    [InlineData("Enemy", 10, 1, 1, 1, false)]
-    [InlineData("Enemy", -10, 1, 1, 1, true)]
-    public void CrossHairAfterAFace(string tag, float z, float r, float g, float b, bool slowMotion)
+    [InlineData("Civil", 10, 0, 1, 0)]
+    [InlineData("Enemy", 10, 1, 1, 1)]
+    [InlineData("Enemy", -10, 1, 1, 1)]
+    public void CrossHairAfterAFace(string tag, float z, float r, float g, float b)
     {
         GameObject target = Target("face");
         UISprite crossHair = Aim();
@@ -67,7 +67,7 @@ public class ControlTests : Play
         target.transform.position = new Vector3(0, 0, z);
         Host.Step();
         Assert.Equal(new Color(r, g, b, 1), crossHair.color);
-        Assert.Equal(slowMotion, CrossHairAlert.showSlowMotion);
+        Assert.False(CrossHairAlert.showSlowMotion);
     }
 
     [Fact]
@@ -189,15 +189,16 @@ public class ControlTests : Play
     }
 
     [Theory]
-    [InlineData(TouchPhase.Began, 4.8)]
-    [InlineData(TouchPhase.Moved, 0)]
-    public void ANewTouchDragsWhatItHits(TouchPhase phase, double x)
+    [InlineData(TouchPhase.Began, 400, 4.8)]
+    [InlineData(TouchPhase.Began, 0, 0)]
+    [InlineData(TouchPhase.Moved, 400, 0)]
+    public void ANewTouchDragsWhatItHits(TouchPhase phase, float touchX, double x)
     {
         Target("Box").AddComponent<DragTransform>();
         Scenes.Make("TouchInput").AddComponent<TouchToMouse>();
         Input.mousePosition = new Vector3(400, 240, 0);
         Input.buttonsHeld[0] = true;
-        Input.touches = new[] { new Touch { phase = phase } };
+        Input.touches = new[] { new Touch { phase = phase, position = new Vector3(touchX, 240, 0) } };
         Host.Step();
         Input.touches[0].phase = TouchPhase.Moved;
         Input.mousePosition = new Vector3(600, 240, 0);

@@ -67,6 +67,19 @@ public class LevelEndTests : Play
         Assert.Equal(606, PlayerPrefs.GetInt("TotalCoins"));
     }
 
+    [Fact]
+    public void AnAchievementWithNoAdsObjectStillUnlocksAndPays()
+    {
+        Mission(1, 5);
+        PlayerPrefs.SetInt("unlockedLevelsOfMission1", 5);
+        Load(8);
+        Object.Destroy(GameObject.FindGameObjectWithTag("Ads"));
+        Host.Step();
+        Assert.Equal("203", ClearPanel().totalScore.text);
+        Assert.Equal(1, PlayerPrefs.GetInt("ach_unlocked_7"));
+        Assert.Equal(6, MissionController.Instance.GetTotalLevelsUnlockedOfSelectedMission());
+    }
+
     // Levels 5, 10 and 15 come first; else runs of 3, 5 and 8; one achievement a clear.
     [Theory]
     [InlineData(5, 2, 7)]

@@ -46,7 +46,9 @@ public class MenuTests : Play
         Load(0);
         Click("MainMenu", "QuitButtonClicked");
         Assert.NotNull(GameObject.Find("QuitPanel"));
-        Press(KeyCode.Escape);
+        Input.keysHeld.Add(KeyCode.Escape);
+        Host.Step();
+        Host.Step();
         Assert.Null(GameObject.Find("QuitPanel"));
     }
 

@@ -151,14 +151,17 @@ namespace UnityEngine
     // Moves its object straight toward the destination; there is no mesh to path around.
     public class NavMeshAgent : Behaviour
     {
-        Vector3 target;
+        Vector3 target, asked;
         bool hasPath, stopped;
         public float speed = 3.5f;
 
+        // A path asked for is made at the agent's next move; until then the old path is followed.
+        public bool pathPending { get; private set; }
+
         public Vector3 destination
         {
-            get { return target; }
-            set { target = value; hasPath = true; }
+            get { return asked; }
+            set { asked = value; pathPending = true; }
         }
 
         public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, target) : 0f; } }
@@ -169,6 +172,7 @@ namespace UnityEngine
 
         internal void Move(float dt)
         {
+            if (pathPending) { target = asked; hasPath = true; pathPending = false; }
             if (!hasPath || stopped || speed <= 0f) return;
             Vector3 left = target - transform.position;
             float step = speed * dt;

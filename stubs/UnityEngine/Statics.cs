@@ -31,6 +31,7 @@ namespace UnityEngine
     public struct Touch
     {
         public TouchPhase phase;
+        public Vector3 position;
     }
 
     // The host sets what the device gives: keys and mouse buttons held, pointer, tilt and touches.
@@ -40,6 +41,7 @@ namespace UnityEngine
         public static Vector3 acceleration;
         public static Touch[] touches = new Touch[0];
         public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> keysLastFrame = new HashSet<KeyCode>(), keysPressed = new HashSet<KeyCode>();
         public static readonly bool[] buttonsHeld = new bool[3];
         static readonly bool[] heldLastFrame = new bool[3], pressed = new bool[3];
 
@@ -50,6 +52,11 @@ namespace UnityEngine
                 pressed[i] = buttonsHeld[i] && !heldLastFrame[i];
                 heldLastFrame[i] = buttonsHeld[i];
             }
+            keysPressed.Clear();
+            keysPressed.UnionWith(keysHeld);
+            keysPressed.ExceptWith(keysLastFrame);
+            keysLastFrame.Clear();
+            keysLastFrame.UnionWith(keysHeld);
         }
 
         internal static void Reset()
@@ -57,12 +64,15 @@ namespace UnityEngine
             mousePosition = acceleration = Vector3.zero;
             touches = new Touch[0];
             keysHeld.Clear();
+            keysLastFrame.Clear();
+            keysPressed.Clear();
             Array.Clear(buttonsHeld, 0, 3);
             Array.Clear(heldLastFrame, 0, 3);
             Array.Clear(pressed, 0, 3);
         }
 
         public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return keysPressed.Contains(key); }
         public static bool GetMouseButton(int button) { return buttonsHeld[button]; }
         public static bool GetMouseButtonDown(int button) { return pressed[button]; }
     }
