@@ -59,7 +59,7 @@ public class PoliceTerrisPetroling : MonoBehaviour {
     void changeDestination()
     {
         // The agent is not checked for enabled before remainingDistance is read.
-        if (agent.remainingDistance < 5)
+        if (!agent.pathPending && agent.remainingDistance < 5)
         {
             agent.Stop(true);
             agent.speed = 0;

@@ -111,7 +111,7 @@ public class XAdvanceChaseandFire : MonoBehaviour {
         {
             // Within 5 units of the decoy point counts as arrived; LocateLocation restarts the
             // cycle with a new cover point.
-            if (agent.remainingDistance < 5)
+            if (!agent.pathPending && agent.remainingDistance < 5)
             {
                 CancelInvoke("back2Target");
                 Invoke("LocateLocation", 1f);

@@ -233,6 +233,8 @@ public class CharacterTests : Characters
             p.gameObject.AddComponent<BoxCollider>();
             p.muzzle = Scenes.Make("Muzzle", p.gameObject, active: false);
         });
+        Host.Step();
+        Assert.False(Flag(p, "canAlert"));
         Assert.True(Until(() => Distance(p, a) < 5, 40) < 40 && Until(() => Distance(p, b) < 5, 40) < 40);
         Assert.True(Until(() => p.GetComponent<NavMeshAgent>().speed == 0, 2) < 2 && Flag(p, "canAlert"));
         p.StopchangeDestination();
