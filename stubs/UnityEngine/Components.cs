@@ -155,7 +155,7 @@ namespace UnityEngine
         bool hasPath, stopped;
         public float speed = 3.5f;
 
-        // A path asked for is made at the agent's next move; until then the old path is followed.
+        // A path asked for is made at the agent's next move; until then remainingDistance reads the old one.
         public bool pathPending { get; private set; }
 
         public Vector3 destination
