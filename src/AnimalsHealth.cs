@@ -47,8 +47,6 @@ public class AnimalsHealth : MonoBehaviour {
             if (currentHealth >= 75)
             {
                 anim.SetBool("getHit", true);
-                float clipLength = anim.GetFloat("Exit Time");
-                string x = anim.name;
                 nav.Stop(true);
                 Invoke("MayRun", 0.9f);
             }

@@ -51,7 +51,7 @@ public class CivilBehavior : MonoBehaviour {
     {
         // Placed 0.05 back along z from this object's position, not the dead character's.
         Vector3 bldPos = new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.05f);
-        GameObject tempBlood = Instantiate(bloodOnGroung, bldPos, transform.rotation) as GameObject;
+        Instantiate(bloodOnGroung, bldPos, transform.rotation);
     }
 
     IEnumerator GameOver()

@@ -36,7 +36,7 @@ public class LevelClearClicks : MonoBehaviour {
 			ref_analytics.LogEvent (new EventHitBuilder ()
 				.SetEventCategory ("LevelStatus")
 				.SetEventAction (" Clear")				
-				.SetEventValue ((long)MissionController.Instance.selectedLevel));
+				.SetEventValue (MissionController.Instance.selectedLevel));
 
 		
 		}
@@ -51,13 +51,13 @@ public class LevelClearClicks : MonoBehaviour {
 			a = DescriptionController.Instance.getDescModel (1);
 		}
 		if (MissionController.Instance.selectedMission == 2) {
-			print (" unlo" + PlayerPrefs.GetInt ("unlockedLevelsOfMission" + (1), 1));
+			print (" unlo" + PlayerPrefs.GetInt ("unlockedLevelsOfMission" + 1, 1));
 			missionReward.text = a.most_wanted_score.ToString ();
 			headShoots.text = BasicScoreHandler.Instance.headShoot.ToString ();
 
 			// The total is the mission reward plus headshots, so 500 and 3 give 503 coins.
 			// Headshots are read before restAllTemp resets them.
-			total_score = System.Convert.ToInt32 (a.most_wanted_score) + System.Convert.ToInt32 (BasicScoreHandler.Instance.headShoot);
+			total_score = a.most_wanted_score + BasicScoreHandler.Instance.headShoot;
 			StoreManager.Instance.AddCoins (total_score);
 			BasicScoreHandler.Instance.restAllTemp ();
 
@@ -79,7 +79,7 @@ public class LevelClearClicks : MonoBehaviour {
 				missionReward.text = a.normal_score.ToString ();
 				headShoots.text = BasicScoreHandler.Instance.headShoot.ToString ();
 				
-				total_score = System.Convert.ToInt32 (a.normal_score) + System.Convert.ToInt32 (BasicScoreHandler.Instance.headShoot);
+				total_score = a.normal_score + BasicScoreHandler.Instance.headShoot;
 				totalScore.text = total_score.ToString ();
 				message.text = a.motivated_messages; 
 				StoreManager.Instance.AddCoins (total_score);
@@ -134,7 +134,7 @@ public class LevelClearClicks : MonoBehaviour {
 				missionReward.text = a.first_attempt_score.ToString ();
 				headShoots.text = BasicScoreHandler.Instance.headShoot.ToString ();
 
-				total_score = System.Convert.ToInt32 (a.first_attempt_score) + System.Convert.ToInt32 (BasicScoreHandler.Instance.headShoot);
+				total_score = a.first_attempt_score + BasicScoreHandler.Instance.headShoot;
 				totalScore.text = total_score.ToString ();
 				message.text = a.motivated_messages; 
 				StoreManager.Instance.AddCoins (total_score);
@@ -150,8 +150,7 @@ public class LevelClearClicks : MonoBehaviour {
 		if (frontCube != null) {
 			frontCube.SendMessage ("ShowInterstitial");
 		}
-		GameObject enviromentObject1 = GameObject.Find ("SoundHandler");
-		enviromentObject1.GetComponent<GamePlaySoundHandler> ().SoundToPlay ("btnClick");
+		GameObject.Find ("SoundHandler").GetComponent<GamePlaySoundHandler> ().SoundToPlay ("btnClick");
 		Application.LoadLevel (0);
 	}
 
@@ -162,8 +161,7 @@ public class LevelClearClicks : MonoBehaviour {
 		if (frontCube != null) {
 			frontCube.SendMessage ("ShowInterstitial");
 		}
-		GameObject enviromentObject1 = GameObject.Find ("SoundHandler");
-		enviromentObject1.GetComponent<GamePlaySoundHandler> ().SoundToPlay ("btnClick");
+		GameObject.Find ("SoundHandler").GetComponent<GamePlaySoundHandler> ().SoundToPlay ("btnClick");
 		Destroy (gameObject, 0);
 		// Time.timeScale carries over between scenes, so it is reset before loading.
 		Time.timeScale = 1;
@@ -186,8 +184,7 @@ public class LevelClearClicks : MonoBehaviour {
 		if (frontCube != null) {
 			frontCube.SendMessage ("ShowInterstitial");
 		}
-		GameObject enviromentObject1 = GameObject.Find ("SoundHandler");
-		enviromentObject1.GetComponent<GamePlaySoundHandler> ().SoundToPlay ("btnClick");
+		GameObject.Find ("SoundHandler").GetComponent<GamePlaySoundHandler> ().SoundToPlay ("btnClick");
 		Time.timeScale = 1;
 		if (EnergyHandler.GetEnergy () == 0) {
 			Application.LoadLevel ("MainMenu");

@@ -164,8 +164,6 @@ public class LevelClick : MonoBehaviour {
 		level_des_lbl.GetComponent<UILabel>().text = desc.desc;
 
         // Mission 2 shows the most-wanted score as reward, mission 1 the first-attempt score.
-        int loc = PlayerPrefs.GetInt("unlockedLevelsOfMission"+Singleton<MissionController>.Instance.selectedMission,1);
-
         //---score of all---//
         if (Singleton<MissionController>.Instance.selectedMission == 2)
         {

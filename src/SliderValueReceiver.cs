@@ -42,7 +42,7 @@ public class SliderValueReceiver : MonoBehaviour {
         {
             scopee.SetActive(true);
             crossHair.SetActive(false);
-            gunHanddle.GetComponent<GunHanddle>().Zoom();
+            gunHanddle.Zoom();
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("zoom");
         }
         else if (slider == 0 && scopee.activeInHierarchy)
@@ -50,7 +50,7 @@ public class SliderValueReceiver : MonoBehaviour {
             scopee.SetActive(false);
             crossHair.SetActive(true);
             // Zoom is called both when entering and when leaving the scope.
-            gunHanddle.GetComponent<GunHanddle>().Zoom();
+            gunHanddle.Zoom();
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("zoom");
         }
         // Exact float equality on the slider value; these branches are empty.

@@ -46,7 +46,7 @@ public class SuiciderEnemy : MonoBehaviour {
 
     public void spreadBlood()
     {
-        GameObject enemy1 = (GameObject)Instantiate(bloodOnGroung, transform.position, transform.rotation);
+        Instantiate(bloodOnGroung, transform.position, transform.rotation);
     }
 
     void StartUpdate()
@@ -104,7 +104,7 @@ public class SuiciderEnemy : MonoBehaviour {
                     // game over panel 3 seconds later.
                     if (!nav.pathPending && nav.remainingDistance < 0.1)
                     {
-                        GameObject enemy1 = (GameObject)Instantiate(bomb, transform.position, transform.rotation);
+                        Instantiate(bomb, transform.position, transform.rotation);
                         GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("blast");
                         Camera.main.GetComponent<AudioSource>().Stop();
                         GetComponent<BareelExplosion>().enabled = true;

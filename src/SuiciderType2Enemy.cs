@@ -46,7 +46,7 @@ public class SuiciderType2Enemy : MonoBehaviour {
 
     public void spreadBlood()
     {
-        GameObject enemy1 = (GameObject)Instantiate(bloodOnGroung, transform.position, transform.rotation);
+        Instantiate(bloodOnGroung, transform.position, transform.rotation);
     }
 
     void StartUpdate()

@@ -51,7 +51,7 @@ public class leaderboard_implementation : MonoBehaviour
 	
 	public void submit_scores(int score)
 	{
-		Social.ReportScore ((long )score, "YOUR_LEADERBOARD_ID", (bool   success) =>
+		Social.ReportScore (score, "YOUR_LEADERBOARD_ID", (bool   success) =>
 		                           {
 			if (success)
 			{

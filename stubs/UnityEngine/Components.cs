@@ -145,7 +145,6 @@ namespace UnityEngine
         // A trigger stays set until the state machine uses it; here nothing uses it, so it reads true.
         public void SetTrigger(string name) { parameters[name] = true; }
         public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
     }
 
     // Moves its object straight toward the destination; there is no mesh to path around.
