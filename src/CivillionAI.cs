@@ -4,7 +4,7 @@ public class CivillionAI : MonoBehaviour {
 
 	GameObject[] target;
 	NavMeshAgent nav;
-	Vector3 s;
+	Vector3 targetPos;
 	int pos;
 	bool canUpdate;
 	bool startUpdate;
@@ -24,9 +24,9 @@ public class CivillionAI : MonoBehaviour {
 		// Needs at least one tagged waypoint, else target[pos] throws.
 		target = GameObject.FindGameObjectsWithTag ("CivillionTarget");
 		pos = Random.Range (0, target.Length);
-		s = target [pos].transform.position;
-		transform.LookAt (s);
-		nav.destination = s;
+		targetPos = target [pos].transform.position;
+		transform.LookAt (targetPos);
+		nav.destination = targetPos;
 
 		Invoke ("StartUpdate", 1f);
 	}

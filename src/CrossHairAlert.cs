@@ -18,7 +18,7 @@ public class CrossHairAlert : MonoBehaviour {
         Vector3 p = camera.WorldToScreenPoint(crossHair.transform.position);
         if(Physics.Raycast(mainCam.ScreenPointToRay(p), out hit))
         {
-            string taggg = hit.transform.gameObject.tag;
+            string hitTag = hit.transform.gameObject.tag;
             // The name check comes first, so a face turns red even when tagged Civil.
             if (hit.transform.gameObject.name.Equals("face"))
             {
@@ -26,7 +26,7 @@ public class CrossHairAlert : MonoBehaviour {
                 crossHair.GetComponent<UISprite>().color = Color.red;
                 showSlowMotion = true;
             }
-            else if(taggg.Equals("Civil"))
+            else if(hitTag.Equals("Civil"))
             {
                 crossHair.GetComponent<UISprite>().color = Color.green;
                 showSlowMotion = false;

@@ -6,7 +6,7 @@ public class EnemyAI : MonoBehaviour
 {
     public GameObject[] target;
 	public GameObject[] hidingTarget;
-    private Vector3 s;
+    private Vector3 targetPos;
 	private Vector3 hidingTargetPos;
     private int pos;
 	private int hidingIndex;
@@ -31,11 +31,11 @@ public class EnemyAI : MonoBehaviour
         target = GameObject.FindGameObjectsWithTag("EnemyTarget");
         // An empty EnemyTarget set makes target[pos] throw.
         pos = Random.Range(0, target.Length);
-        s = target[pos].transform.position;
+        targetPos = target[pos].transform.position;
 		hidingTarget = GameObject.FindGameObjectsWithTag("EnemyHidingTarget");
         print("StartingPos" + target[pos].name);
-        transform.LookAt(s);
-        nav.destination = s;
+        transform.LookAt(targetPos);
+        nav.destination = targetPos;
 
         // Arrival checks begin only one second after start.
         Invoke("StartUpdate", 1f);

@@ -3,16 +3,16 @@ using UnityEngine;
 public class EnemyCrossFiring : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-        Invoke("ABC",3f);
+        Invoke("Fire",3f);
     }
-    public void ABC()
+    public void Fire()
     {
-        CancelInvoke("ABC");
+        CancelInvoke("Fire");
         // Checked on every call, so firing stops once the tag changes.
         if(gameObject.CompareTag("Enemy"))
         {
             gameObject.GetComponentInChildren<MuzzleFlashDisabler>().MuzzleFlashOnner();
-            Invoke("ABC", Random.Range(1, 4));
+            Invoke("Fire", Random.Range(1, 4));
         }
     }
 	

@@ -5,7 +5,7 @@ public class EnemyHideandSeek : MonoBehaviour {
 	public GameObject[] target;
 	public GameObject[] hidingTarget;
 	
-	private Vector3	s;
+	private Vector3	targetPos;
 	private Vector3 hidingTargetPos;
 	private int	pos;
 	private int hidingIndex;
@@ -30,7 +30,7 @@ public class EnemyHideandSeek : MonoBehaviour {
 		target = GameObject.FindGameObjectsWithTag("EnemyTarget");
 		// With no EnemyTarget-tagged objects, target[pos] below throws.
 		pos = Random.Range(0,target.Length);
-		s = target[pos].transform.position;
+		targetPos = target[pos].transform.position;
 		nav = GetComponent<NavMeshAgent>();
 		// Running starts 8 s after Start, and arrival checks begin about 1 s after that.
 		Invoke("canMove",8);
@@ -44,11 +44,11 @@ public class EnemyHideandSeek : MonoBehaviour {
 		
 		anim.SetBool("canRun",true);
 		GetComponent<NavMeshAgent>().speed=0.7f;
-		civilian.transform.LookAt(s);
-		civilian.GetComponent<NavMeshAgent>().destination = s;
+		civilian.transform.LookAt(targetPos);
+		civilian.GetComponent<NavMeshAgent>().destination = targetPos;
 		
-		transform.LookAt(s);
-		nav.destination = s;
+		transform.LookAt(targetPos);
+		nav.destination = targetPos;
 		Invoke("StartUpdate",1.0f);
 	}
 	

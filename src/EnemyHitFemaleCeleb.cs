@@ -4,7 +4,7 @@ public class EnemyHitFemaleCeleb : MonoBehaviour {
 	private int pos;
 	public GameObject vipMan;
 	public GameObject pistol;
-	private Vector3	s;
+	private Vector3	targetPos;
 	private bool startUpdate;
 	private Animator anim;
 	private bool canLookAt;
@@ -69,7 +69,7 @@ public class EnemyHitFemaleCeleb : MonoBehaviour {
 	
 	void followTarget(){
 		if(tag.Equals ("Enemy")){
-			transform.LookAt(s);
+			transform.LookAt(targetPos);
 			GetComponent<Animator>().SetBool ("canRun", true);
 			startUpdate = true;
 		}

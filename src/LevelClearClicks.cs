@@ -44,26 +44,26 @@ public class LevelClearClicks : MonoBehaviour {
 
 	public void checkLevelModeText ()
 	{
-		DescriptionModel a;
+		DescriptionModel desc;
 		if (MissionController.Instance != null) {
-			a = DescriptionController.Instance.getDescModel (MissionController.Instance.selectedLevel);
+			desc = DescriptionController.Instance.getDescModel (MissionController.Instance.selectedLevel);
 		} else {
-			a = DescriptionController.Instance.getDescModel (1);
+			desc = DescriptionController.Instance.getDescModel (1);
 		}
 		if (MissionController.Instance.selectedMission == 2) {
 			print (" unlo" + PlayerPrefs.GetInt ("unlockedLevelsOfMission" + 1, 1));
-			missionReward.text = a.most_wanted_score.ToString ();
+			missionReward.text = desc.most_wanted_score.ToString ();
 			headShoots.text = BasicScoreHandler.Instance.headShoot.ToString ();
 
 			// The total is the mission reward plus headshots, so 500 and 3 give 503 coins.
 			// Headshots are read before restAllTemp resets them.
-			total_score = a.most_wanted_score + BasicScoreHandler.Instance.headShoot;
+			total_score = desc.most_wanted_score + BasicScoreHandler.Instance.headShoot;
 			StoreManager.Instance.AddCoins (total_score);
 			BasicScoreHandler.Instance.restAllTemp ();
 
 			totalScore.text = total_score.ToString ();
-			message.text = a.motivated_messages;
-			Debug.Log ("MOTIVATED WANTED MESSAGE" + a.motivated_messages);
+			message.text = desc.motivated_messages;
+			Debug.Log ("MOTIVATED WANTED MESSAGE" + desc.motivated_messages);
 			// Mission 2 scenes are numbered from 19, so scene 21 sets random_level_2.
 			int v = Application.loadedLevel - 19;
 			PlayerPrefs.SetInt ("random_level_" + v, 1);
@@ -71,21 +71,21 @@ public class LevelClearClicks : MonoBehaviour {
 			Debug.Log ("V IS" + v);
 
 		} else if (MissionController.Instance.selectedMission == 1) {
-			int ul = PlayerPrefs.GetInt ("unlockedLevelsOfMission" + MissionController.Instance.selectedMission, 1);
+			int unlockedLevels = PlayerPrefs.GetInt ("unlockedLevelsOfMission" + MissionController.Instance.selectedMission, 1);
 			// Scene index minus 3 is the level number, so scene 8 is level 5. A level below the
 			// unlocked count is a replay and pays normal_score; one equal to it is a first clear;
 			// a higher one awards and shows nothing.
-			if ((Application.loadedLevel - 3) < ul) {
-				missionReward.text = a.normal_score.ToString ();
+			if ((Application.loadedLevel - 3) < unlockedLevels) {
+				missionReward.text = desc.normal_score.ToString ();
 				headShoots.text = BasicScoreHandler.Instance.headShoot.ToString ();
 				
-				total_score = a.normal_score + BasicScoreHandler.Instance.headShoot;
+				total_score = desc.normal_score + BasicScoreHandler.Instance.headShoot;
 				totalScore.text = total_score.ToString ();
-				message.text = a.motivated_messages; 
+				message.text = desc.motivated_messages; 
 				StoreManager.Instance.AddCoins (total_score);
 				BasicScoreHandler.Instance.restAllTemp ();
 			
-			} else if ((Application.loadedLevel - 3) == ul) {
+			} else if ((Application.loadedLevel - 3) == unlockedLevels) {
 
 				//unlock Ach_7 if 5 levels are complete
 				if (PlayerPrefs.GetInt ("ach_7", 0) == 0 && (Application.loadedLevel - 3) == 5) {
@@ -93,50 +93,50 @@ public class LevelClearClicks : MonoBehaviour {
 					// Reaching level 5 with a run of 3 grants only ach_7 this time.
 					PlayerPrefs.SetInt ("ach_7", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_7", 1);
-					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 7);
+					GameObject ads = GameObject.FindGameObjectWithTag ("Ads");
+					if (ads != null) ads.SendMessage ("unlock_ach", 7);
 				} else if (PlayerPrefs.GetInt ("ach_8", 0) == 0 && (Application.loadedLevel - 3) == 10) {
 					PlayerPrefs.SetInt ("ach_8", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_8", 1);
-					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 8);
+					GameObject ads = GameObject.FindGameObjectWithTag ("Ads");
+					if (ads != null) ads.SendMessage ("unlock_ach", 8);
 				} else if (PlayerPrefs.GetInt ("ach_9", 0) == 0 && (Application.loadedLevel - 3) == 15) {
 					PlayerPrefs.SetInt ("ach_9", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_9", 1);
-					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 9);
+					GameObject ads = GameObject.FindGameObjectWithTag ("Ads");
+					if (ads != null) ads.SendMessage ("unlock_ach", 9);
 				}
 				//unlock Ach 4 if player play 3 levels consecutively
 
 				else if (PlayerPrefs.GetInt ("ach_4", 0) == 0 && PlayerPrefs.GetInt ("ConsectiveLevel", 0) == 3) {
 					PlayerPrefs.SetInt ("ach_4", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_4", 1);
-					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 4);
+					GameObject ads = GameObject.FindGameObjectWithTag ("Ads");
+					if (ads != null) ads.SendMessage ("unlock_ach", 4);
 				}
 				//unlock Ach 5 if player play 5 levels consecutively
 				else if (PlayerPrefs.GetInt ("ach_5", 0) == 0 && PlayerPrefs.GetInt ("ConsectiveLevel", 0) == 5) {
 					PlayerPrefs.SetInt ("ach_5", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_5", 1);
-					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 5);
+					GameObject ads = GameObject.FindGameObjectWithTag ("Ads");
+					if (ads != null) ads.SendMessage ("unlock_ach", 5);
 				}
 				//unlock ACH_6 if 8 levels are complete in a row
 				else if (PlayerPrefs.GetInt ("ach_6", 0) == 0 && PlayerPrefs.GetInt ("ConsectiveLevel", 0) == 8) {
 					PlayerPrefs.SetInt ("ach_6", 1);
 					PlayerPrefs.SetInt ("ach_unlocked_6", 1);
-					GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-					if (frontCube != null) frontCube.SendMessage ("unlock_ach", 6);
+					GameObject ads = GameObject.FindGameObjectWithTag ("Ads");
+					if (ads != null) ads.SendMessage ("unlock_ach", 6);
 				}
 				// After this unlock, the unlocked count passes this level, so replaying it takes
 				// the normal_score branch.
 				MissionController.Instance.UnLockedNextLevel ();
-				missionReward.text = a.first_attempt_score.ToString ();
+				missionReward.text = desc.first_attempt_score.ToString ();
 				headShoots.text = BasicScoreHandler.Instance.headShoot.ToString ();
 
-				total_score = a.first_attempt_score + BasicScoreHandler.Instance.headShoot;
+				total_score = desc.first_attempt_score + BasicScoreHandler.Instance.headShoot;
 				totalScore.text = total_score.ToString ();
-				message.text = a.motivated_messages; 
+				message.text = desc.motivated_messages; 
 				StoreManager.Instance.AddCoins (total_score);
 				BasicScoreHandler.Instance.restAllTemp ();
 
@@ -146,9 +146,9 @@ public class LevelClearClicks : MonoBehaviour {
 
 	public void QuitToMenu ()
 	{
-		GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-		if (frontCube != null) {
-			frontCube.SendMessage ("ShowInterstitial");
+		GameObject ads = GameObject.FindGameObjectWithTag ("Ads");
+		if (ads != null) {
+			ads.SendMessage ("ShowInterstitial");
 		}
 		GameObject.Find ("SoundHandler").GetComponent<GamePlaySoundHandler> ().SoundToPlay ("btnClick");
 		Application.LoadLevel (0);
@@ -157,9 +157,9 @@ public class LevelClearClicks : MonoBehaviour {
 	
 	public void restartLevel ()
 	{
-		GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-		if (frontCube != null) {
-			frontCube.SendMessage ("ShowInterstitial");
+		GameObject ads = GameObject.FindGameObjectWithTag ("Ads");
+		if (ads != null) {
+			ads.SendMessage ("ShowInterstitial");
 		}
 		GameObject.Find ("SoundHandler").GetComponent<GamePlaySoundHandler> ().SoundToPlay ("btnClick");
 		Destroy (gameObject, 0);
@@ -180,9 +180,9 @@ public class LevelClearClicks : MonoBehaviour {
 	}
 	public void nextLevel ()
 	{
-		GameObject frontCube = GameObject.FindGameObjectWithTag ("Ads");
-		if (frontCube != null) {
-			frontCube.SendMessage ("ShowInterstitial");
+		GameObject ads = GameObject.FindGameObjectWithTag ("Ads");
+		if (ads != null) {
+			ads.SendMessage ("ShowInterstitial");
 		}
 		GameObject.Find ("SoundHandler").GetComponent<GamePlaySoundHandler> ().SoundToPlay ("btnClick");
 		Time.timeScale = 1;
@@ -210,9 +210,9 @@ public class LevelClearClicks : MonoBehaviour {
 
 	void AssignNextLevelDescription ()
 	{
-		DescriptionModel a = DescriptionController.Instance.getDescModel (MissionController.Instance.selectedLevel);
+		DescriptionModel desc = DescriptionController.Instance.getDescModel (MissionController.Instance.selectedLevel);
 		Debug.Log ("MissionController.Instance.selectedLevel" + MissionController.Instance.selectedLevel);
-		Debug.Log (string.Empty + a.heading);
+		Debug.Log (string.Empty + desc.heading);
 
 		
 	}

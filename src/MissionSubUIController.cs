@@ -133,20 +133,20 @@ public class MissionSubUIController : MonoBehaviour {
 	void levelToLoad(string level)
 	{
 		
-		string[] textCharter  =  level.Split('_');
-		Debug.Log(" LEVEL IS"+int.Parse(textCharter[1]));
+		string[] tokens  =  level.Split('_');
+		Debug.Log(" LEVEL IS"+int.Parse(tokens[1]));
 		// The number after the first underscore is offset by 3, e.g. "Level_2" loads scene index
 		// 5. A name without an underscore or number throws.
-		Application.LoadLevel(3+int.Parse(textCharter[1]));
+		Application.LoadLevel(3+int.Parse(tokens[1]));
 		
 	}
 	void wnated_levelToLoad(string level)
 	{
 		
-		string[] textCharter  =  level.Split('_');
-		Debug.Log(" LEVEL IS"+int.Parse(textCharter[1]));
+		string[] tokens  =  level.Split('_');
+		Debug.Log(" LEVEL IS"+int.Parse(tokens[1]));
 		// Mission 2 levels start at offset 18, e.g. "_2" loads index 20.
-		Application.LoadLevel(18+int.Parse(textCharter[1]));
+		Application.LoadLevel(18+int.Parse(tokens[1]));
 		
 	}
 	

@@ -2,37 +2,37 @@ using UnityEngine;
 
 public class MuzzleFlashDisabler : MonoBehaviour {
     int counter;
-    int temp;
+    int blinks;
     public void MuzzleFlashOnner()
     {
         counter = 0;
         // Int Random.Range excludes its upper bound, so the flash blinks off 2 to 6 times and ends
         // hidden.
-        temp = Random.Range(2, 7);
-        Invoke("Abc", 0.05f);
+        blinks = Random.Range(2, 7);
+        Invoke("HideFlash", 0.05f);
     }
 
-    void Abc()
+    void HideFlash()
     {
-        CancelInvoke("Abc");
+        CancelInvoke("HideFlash");
         this.gameObject.GetComponent<MeshRenderer>().enabled = false;
         counter++;
-        if (counter >= temp)
+        if (counter >= blinks)
         {
-            CancelInvoke("Xyz");
+            CancelInvoke("ShowFlash");
         }
         else
         {
-            Invoke("Xyz", 0.05f);
+            Invoke("ShowFlash", 0.05f);
         }
         
         
     }
 
-    void Xyz()
+    void ShowFlash()
     {
-        CancelInvoke("Xyz");
+        CancelInvoke("ShowFlash");
         this.gameObject.GetComponent<MeshRenderer>().enabled = true;
-        Invoke("Abc", 0.09f);
+        Invoke("HideFlash", 0.09f);
     }
 }

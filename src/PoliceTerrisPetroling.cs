@@ -8,11 +8,11 @@ public class PoliceTerrisPetroling : MonoBehaviour {
     GameObject[] positionObjects;
     NavMeshAgent agent;
     Animator anim;
-    BoxCollider b2;
+    BoxCollider boxCollider;
     public GameObject muzzle;
 	// Use this for initialization
 	void Start () {
-	    b2 = (BoxCollider)collider;
+	    boxCollider = (BoxCollider)collider;
         anim = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
         positionObjects = GameObject.FindGameObjectsWithTag("TerrisPos");
@@ -32,8 +32,8 @@ public class PoliceTerrisPetroling : MonoBehaviour {
     {
         anim.SetBool("CanHide", true);
         muzzle.SetActive(true);
-        b2.center = new Vector3(0, 2.06f, 0);
-        b2.size = new Vector3(1.77f, 4.14f, 1.46f);
+        boxCollider.center = new Vector3(0, 2.06f, 0);
+        boxCollider.size = new Vector3(1.77f, 4.14f, 1.46f);
         // val is 1 to 3, so each hide or stand phase lasts 3 to 5 seconds.
         int val = Random.Range(1, 4);
         Invoke("canStand", val + 2);
@@ -42,8 +42,8 @@ public class PoliceTerrisPetroling : MonoBehaviour {
     {
         muzzle.SetActive(true);
         anim.SetBool("CanHide", false);
-        b2.center = new Vector3(0, 3.46f, 0);
-        b2.size = new Vector3(1.77f, 8.02f, 1.46f);
+        boxCollider.center = new Vector3(0, 3.46f, 0);
+        boxCollider.size = new Vector3(1.77f, 8.02f, 1.46f);
         anim.SetTrigger("canStandFire");
         int val = Random.Range(1, 4);
         // canHide and canStand schedule each other, so the loop runs until cancelAll.

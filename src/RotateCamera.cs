@@ -12,8 +12,8 @@ public class RotateCamera : MonoBehaviour {
 
     public GameObject SliderPanel;
 
-    Rect bounds;
-    Rect boundss;
+    Rect leftHalf;
+    Rect rightHalf;
 	
     void OnGUI() 
     {
@@ -23,8 +23,8 @@ public class RotateCamera : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        bounds = new Rect(0, 0, Screen.width / 2, Screen.height);
-        boundss = new Rect(Screen.width / 2, 0, Screen.width, Screen.height);
+        leftHalf = new Rect(0, 0, Screen.width / 2, Screen.height);
+        rightHalf = new Rect(Screen.width / 2, 0, Screen.width, Screen.height);
         turnSpeed = 15f;
 	}
 	
@@ -51,7 +51,7 @@ public class RotateCamera : MonoBehaviour {
              transform.RotateAround(transform.position, transform.right, -pos.y * turnSpeed);
              transform.RotateAround(transform.position, Vector3.up, pos.x * turnSpeed);
 
-             if (boundss.Contains(Input.mousePosition))
+             if (rightHalf.Contains(Input.mousePosition))
              {
 
              }

@@ -7,7 +7,7 @@ public class SimplePetroling : MonoBehaviour {
 
     GameObject[] target;
     NavMeshAgent nav;
-    Vector3 s;
+    Vector3 targetPos;
     int pos;
 
     bool canUpdate,startUpdate;
@@ -24,11 +24,11 @@ public class SimplePetroling : MonoBehaviour {
         target = GameObject.FindGameObjectsWithTag("EnemyTarget");
 
         pos = Random.Range(0, target.Length);
-        s = target[pos].transform.position; 
+        targetPos = target[pos].transform.position; 
         print("StartingPos" + target[pos].name);
 
-        transform.LookAt(s);
-        nav.destination = s;
+        transform.LookAt(targetPos);
+        nav.destination = targetPos;
         
         // Arrival checks are held back a second so remainingDistance is not read before a path
         // exists.

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class SliderValueReceiver : MonoBehaviour {
-    float slider;
+    float sliderValue;
     private float currentFOV;
     public UISlider slider1;
     public GunHanddle gunHanddle;
@@ -20,7 +20,7 @@ public class SliderValueReceiver : MonoBehaviour {
 
 	void Start () {
         currentFOV = Camera.main.fieldOfView;       
-        slider = 0;       
+        sliderValue = 0;       
 	}
 
     void FixedUpdate()
@@ -34,18 +34,18 @@ public class SliderValueReceiver : MonoBehaviour {
 
     public void OnSliderChange()
     {
-        slider = slider1.value;
-        fpscInput.IncreseSliderValue(slider);
+        sliderValue = slider1.value;
+        fpscInput.IncreseSliderValue(sliderValue);
         // Scope toggles only on the edge between zero and non-zero, so moving within the non-zero
         // range does not call Zoom again.
-        if (slider > 0 && !scopee.activeInHierarchy)
+        if (sliderValue > 0 && !scopee.activeInHierarchy)
         {
             scopee.SetActive(true);
             crossHair.SetActive(false);
             gunHanddle.Zoom();
             GameObject.Find("SoundHandler").GetComponent<GamePlaySoundHandler>().SoundToPlay("zoom");
         }
-        else if (slider == 0 && scopee.activeInHierarchy)
+        else if (sliderValue == 0 && scopee.activeInHierarchy)
         {
             scopee.SetActive(false);
             crossHair.SetActive(true);

@@ -8,7 +8,7 @@ public class SuiciderEnemy : MonoBehaviour {
 
     public GameObject[] target;
     public GameObject[] hidingTarget;
-    Vector3 s;
+    Vector3 targetPos;
     Vector3 hidingTargetPos;
     int pos;
     int hidingIndex;
@@ -34,11 +34,11 @@ public class SuiciderEnemy : MonoBehaviour {
         target = GameObject.FindGameObjectsWithTag("EnemyTarget");
 
         pos = Random.Range(0, target.Length);
-        s = target[pos].transform.position; 
+        targetPos = target[pos].transform.position; 
         hidingTarget = GameObject.FindGameObjectsWithTag("EnemyHidingTarget");
         print("StartingPos" + target[pos].name);
-        transform.LookAt(s);
-	    nav.destination = s;
+        transform.LookAt(targetPos);
+	    nav.destination = targetPos;
         Invoke("StartUpdate", 1f);
 
         

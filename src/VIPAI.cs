@@ -8,7 +8,7 @@ public class VIPAI : MonoBehaviour {
     NavMeshAgent nav;
     int pos;
     public GameObject target;
-    Vector3 s;
+    Vector3 targetPos;
     bool startUpdate;
     Animator anim;
 
@@ -18,7 +18,7 @@ public class VIPAI : MonoBehaviour {
         nav = GetComponent<NavMeshAgent>();
         anim = GetComponent<Animator>();
         // The target position is read once in Start, so moving target later has no effect.
-        s = target.transform.position;
+        targetPos = target.transform.position;
 
         Invoke("followTarget", 10f);
 	}
@@ -53,9 +53,9 @@ public class VIPAI : MonoBehaviour {
         // idle.
         if (tag.Equals("Civil"))
         {
-            nav.destination = s;
+            nav.destination = targetPos;
             nav.speed = 0.2f;
-            transform.LookAt(s);
+            transform.LookAt(targetPos);
             GetComponent<Animator>().SetBool("canWalk", true);
             startUpdate = true;
         }

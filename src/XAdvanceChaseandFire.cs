@@ -11,7 +11,7 @@ public class XAdvanceChaseandFire : MonoBehaviour {
     Animator anim;
     public GameObject muzzle;
     int randNum;
-    BoxCollider b2;
+    BoxCollider boxCollider;
 
     // Use this for initialization
     void Start()
@@ -21,7 +21,7 @@ public class XAdvanceChaseandFire : MonoBehaviour {
 
     void LocateLocation()
     {
-        b2 = (BoxCollider)collider;
+        boxCollider = (BoxCollider)collider;
         anim = GetComponent<Animator>();
         agent = GetComponent<NavMeshAgent>();
         agent.speed = 15;
@@ -53,8 +53,8 @@ public class XAdvanceChaseandFire : MonoBehaviour {
         anim.SetBool("CanHide",true);
         muzzle.SetActive(true);
         // Collider is shrunk to crouching height while hidden, giving a smaller hit box.
-        b2.center = new Vector3(0, 2.06f, 0);
-        b2.size = new Vector3(1.77f, 4.14f, 1.46f);
+        boxCollider.center = new Vector3(0, 2.06f, 0);
+        boxCollider.size = new Vector3(1.77f, 4.14f, 1.46f);
         // val is 1 to 3, so the enemy stays hidden 3 to 5 seconds.
         int val = Random.Range(1, 4);
         Invoke("canStand",val + 2);
@@ -64,8 +64,8 @@ public class XAdvanceChaseandFire : MonoBehaviour {
         muzzle.SetActive(true);
         anim.SetBool("CanHide", false);
         // Restores full standing collider height.
-        b2.center = new Vector3(0, 3.46f, 0);
-        b2.size = new Vector3(1.77f, 8.02f, 1.46f);
+        boxCollider.center = new Vector3(0, 3.46f, 0);
+        boxCollider.size = new Vector3(1.77f, 8.02f, 1.46f);
         anim.SetTrigger("canStandFire");
         // Ends this cover cycle; AgainRun starts a new run one second later.
         canCelEverything();

@@ -34,7 +34,7 @@ public class zoom_lebel : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Slider 0..1 maps to 1x..max.
-		float temp_val1 = 1+(slider_script.value * (max_zoom_value-1));
-		label_of_zoom.text = temp_val1.ToString("0") + "[FF0000]x[-]";
+		float zoom = 1+(slider_script.value * (max_zoom_value-1));
+		label_of_zoom.text = zoom.ToString("0") + "[FF0000]x[-]";
 	}
 }
